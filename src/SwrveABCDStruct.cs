@@ -1,0 +1,5 @@
+using System.Runtime.CompilerServices;
+
+internal struct SwrveABCDStruct{
+	public uint A, B, C, D;
+}
