@@ -91,6 +91,7 @@ namespace UnityEngine
             if (!activeInHierarchy) return;
             foreach (Component component in m_Components.ToArray())
             {
+                if (!activeInHierarchy) return;
                 if (component is MonoBehaviour behaviour) behaviour.Activate();
             }
             foreach (Transform child in m_Transform.m_Children.ToArray())
