@@ -106,7 +106,7 @@ namespace TelraTia.InAppPurchasing.Currency
             {
                 try
                 {
-                    var regionInfo = new RegionInfo(cultureInfo.LCID);
+                    var regionInfo = new RegionInfo(cultureInfo.Name);
                     isoCurrencySymbol = regionInfo.ISOCurrencySymbol;
                 }
                 catch

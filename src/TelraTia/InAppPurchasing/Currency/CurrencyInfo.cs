@@ -337,7 +337,7 @@ namespace TelraTia.InAppPurchasing.Currency
                             // The first culture whose region uses this symbol wins, e.g. "$" picks
                             // the earliest dollar region listed. A RegionInfo that throws aborts
                             // the whole search and lands in the catch below.
-                            var regionInfo = new RegionInfo(cultures[i].LCID);
+                            var regionInfo = new RegionInfo(cultures[i].Name);
                             if (regionInfo.CurrencySymbol.Equals(regionName))
                             {
                                 cultureInfo = cultures[i];
