@@ -1,0 +1,29 @@
+using System;
+
+/// <summary>
+/// Advertisement state shared by the ad modules.
+/// </summary>
+public static class AdvertisementHelper
+{
+    private const string BIRTH_YEAR_KEY = "BIRTHYEAR";
+    private const int UNDERAGE_AGE_LIMIT = 13;
+
+    private static bool m_IsUnderage = true;
+
+    /// <summary>
+    /// Whether the player is under the age limit, or has not given an age yet.
+    /// </summary>
+    public static bool IsUnderage
+    {
+        get { return m_IsUnderage; }
+    }
+
+    /// <summary>
+    /// Re-reads the birth year the age gate saved.
+    /// </summary>
+    public static void UpdateUnderageStatus()
+    {
+        int birthYear = SaveManager.Instance.Load(BIRTH_YEAR_KEY, 0);
+        m_IsUnderage = birthYear == 0 || DateTime.Now.Year - birthYear < UNDERAGE_AGE_LIMIT;
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Marks a component that receives the native popup's button callbacks, sent to its GameObject
+/// by name.
+/// </summary>
+public interface INativePopupListener
+{
+}
