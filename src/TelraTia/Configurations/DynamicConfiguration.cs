@@ -25,6 +25,15 @@ namespace TelraTia.Configurations
 		protected abstract void LoadFromJsonFile(JSONFile jsonFile);
 
 		/// <summary>
+		/// Loads when the asset is created. The engine calls the most derived Awake, so a subclass
+		/// with its own Awake loads there instead.
+		/// </summary>
+		private void Awake()
+		{
+			Load();
+		}
+
+		/// <summary>
 		/// Load Data From JSON File
 		/// </summary>
 		protected void Load()
