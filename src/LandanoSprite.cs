@@ -83,7 +83,6 @@ public class LandanoSprite : MonoBehaviour
 		set
 		{
 			this.m_Color = value;
-			this.m_Alpha = value.a;
 		}
 	}
 
@@ -100,6 +99,9 @@ public class LandanoSprite : MonoBehaviour
 		this.SpriteId = this.GetSpriteIdFromName(spriteName);
 	}
 
+	/// <summary>
+	/// Applies alpha to the sprite's colour.
+	/// </summary>
 	public void SetAlpha(float alpha)
 	{
 		this.m_Alpha = alpha;
