@@ -117,3 +117,188 @@ namespace Game.Tests
         }
     }
 }
+
+namespace Game.Tests
+{
+    using System.IO;
+    using System.Linq;
+    using CharacterCustomization;
+    using TelraTia.LandanoAnimations;
+    using Theme = HumanBuilder.eThemeKeys;
+    using Anchor = HumanCustomizations.ePuppetAnchor;
+    using Translator = System.Collections.Generic.Dictionary<HumanBuilder.eThemeKeys, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>>;
+
+    public class CharacterTests : EngineTest
+    {
+        private static GameObject Child(GameObject parent, string name)
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform, false);
+            go.AddComponent<MeshRenderer>();
+            return go;
+        }
+
+        private static bool On(GameObject root, string name)
+        {
+            return root.GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject.activeSelf;
+        }
+
+        private static GameObject Customizable()
+        {
+            var root = new GameObject("Human");
+            GameObject male = Child(root, "Male_Puppet");
+            Child(male, "Male_Hair07_Gray");
+            Child(male, "Male_Torso01_Gray");
+            Child(male, "Male_Head01");
+            GameObject female = Child(root, "Fem_Puppet");
+            Child(female, "Fem_Hair03OL_Gray");
+            Child(female, "Fem_Skirt");
+            return root;
+        }
+
+        [Fact]
+        public void SheetMapsThePartsAndTheCustomizerSwitchesThemPerThemeAndAccessory()
+        {
+            var data = new Data(Customizer.PREFABS_PATH + "Human");
+            Assert.Equal(new[] { "default", "Male", "Female" }, data.GetAllThemes());
+            Assert.Equal(new[] { "Hair", "Clothes" }, data.GetAllAccessoriesForTheme("Female"));
+            Assert.Equal(new[] { "Torso", "Leg", "Skirt", "Foot" }, data.GetAllObjectKeysForThemeAccessory("Female", "Clothes"));
+            Assert.Equal("Fem_", data.ThemeObjectKeys["Female"]);
+            Assert.Throws<FileLoadException>(() => new Data(Customizer.PREFABS_PATH + "Missing"));
+
+            GameObject human = Customizable();
+            Customizer customizer = human.AddComponent<Customizer>();
+            customizer.CharacterSheetName = "Human";
+            customizer.Initialize();
+            var map = human.GetComponent<CustomizableCharacterData>();
+            Assert.Equal(new[] { "Male", "Female" }, map.GetAllThemes());
+            Assert.Equal(new[] { "Hair", "Clothes", "Body" }, map.GetAllAccessoriesForTheme("Male"));
+            Assert.Equal("Fem_Puppet", Assert.Single(map.GetAllGameObjectsForAccessories("Female", "Body")).name);
+            Assert.All(new[] { "Male_Puppet", "Male_Hair07_Gray", "Male_Torso01_Gray", "Fem_Puppet", "Fem_Hair03OL_Gray", "Fem_Skirt" },
+                name => Assert.False(On(human, name)));
+            Assert.True(On(human, "Male_Head01"));
+
+            customizer.SetAccessory("Female", "Hair");
+            Assert.True(On(human, "Fem_Hair03OL_Gray"));
+            customizer.EnableAllAccessoriesForTheme("Male");
+            Assert.All(new[] { "Male_Puppet", "Male_Hair07_Gray", "Male_Torso01_Gray" }, name => Assert.True(On(human, name)));
+            Assert.All(new[] { "Fem_Puppet", "Fem_Hair03OL_Gray", "Fem_Skirt" }, name => Assert.False(On(human, name)));
+        }
+
+        private static Translator TranslatorOf(Anchor anchor)
+        {
+            switch (anchor)
+            {
+                case Anchor.HEAD: return null;
+                case Anchor.HIPS: return BuilderConstants.HIPS_TRANSLATOR;
+                case Anchor.LEFT_UPPER_LEG: case Anchor.RIGHT_UPPER_LEG: return BuilderConstants.UPPERLEG_TRANSLATOR;
+                case Anchor.LEFT_LOW_LEG: case Anchor.RIGHT_LOW_LEG: return BuilderConstants.LOWLEG_TRANSLATOR;
+                case Anchor.LEFT_FOOT: case Anchor.RIGHT_FOOT: return BuilderConstants.FEET_TRANSLATOR;
+                default: return BuilderConstants.TORSO_TRANSLATOR;
+            }
+        }
+
+        private static string Prefix(Theme theme) { return theme == Theme.Male ? "Male" : "Fem"; }
+
+        // Placeholder puppet: per theme a rig with every anchor, each holding every part its
+        // translator names (under a root for the arms) and one part no set names.
+        private static GameObject Puppet()
+        {
+            return Engine.Prefab("MaleFemale", root =>
+            {
+                root.AddComponent<LandanoAnimator>();
+                var anchors = new List<HumanCustomizations.PuppetAnchor>();
+                foreach (Theme theme in new[] { Theme.Male, Theme.Female })
+                {
+                    GameObject rig = Child(root, Prefix(theme) + "_Puppet");
+                    foreach (Anchor anchor in Enum.GetValues(typeof(Anchor)))
+                    {
+                        GameObject go = Child(rig, "Anchor" + (int)anchor);
+                        anchors.Add(new HumanCustomizations.PuppetAnchor { Theme = theme, Anchor = anchor, Transform = go.transform });
+                        Translator translator = TranslatorOf(anchor);
+                        IEnumerable<string> parts = translator == null
+                            ? BuilderConstants.HAIR_UNDERLAY_TRANSLATOR[theme].SelectMany(p => new[] { p.Key, p.Value }).Concat(new[] { Prefix(theme) + "_Head01", Prefix(theme) + "_FaceHair01_Gray" })
+                            : translator[theme].Values.SelectMany(l => l).Distinct().Concat(new[] { "Spare" });
+                        GameObject holder = anchor == Anchor.RIGHT_ARM || anchor == Anchor.LEFT_ARM ? Child(go, "ArmRoot") : go;
+                        foreach (string part in parts) Child(holder, part);
+                    }
+                }
+                Set(root.AddComponent<HumanCustomizations>(), "m_Anchors", anchors);
+            });
+        }
+
+        private static HumanBuilder Human()
+        {
+            Resources.Register("MaleFemale", Puppet());
+            var go = new GameObject("Human");
+            Customizer customizer = go.AddComponent<Customizer>();
+            customizer.CharacterSheetName = "Human";
+            HumanBuilder builder = go.AddComponent<HumanBuilder>();
+            Set(builder, "m_Customizer", customizer);
+            Set(builder, "m_Loader", go.AddComponent<ResourceAssetLoader.Loader>());
+            Set(builder, "m_HairColorRamps", new List<Texture2D> { new Texture2D(4, 1) });
+            Set(builder, "m_ClothesColorRamps", new List<Texture2D> { new Texture2D(4, 1), new Texture2D(4, 1) });
+            return builder;
+        }
+
+        private static void CheckOutfit(HumanBuilder builder, Shader shader, string set)
+        {
+            Theme theme = builder.Theme;
+            HumanCustomizations puppet = builder.GetComponentInChildren<HumanCustomizations>();
+            Assert.True(On(puppet.gameObject, Prefix(theme) + "_Puppet"));
+            Assert.False(On(puppet.gameObject, Prefix(theme == Theme.Male ? Theme.Female : Theme.Male) + "_Puppet"));
+            foreach (Anchor anchor in Enum.GetValues(typeof(Anchor)))
+            {
+                Transform holder = puppet.GetAnchor(theme, anchor);
+                if (anchor == Anchor.RIGHT_ARM || anchor == Anchor.LEFT_ARM) holder = holder.GetChild(0);
+                List<Transform> on = holder.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToList();
+                if (anchor == Anchor.HEAD)
+                {
+                    Transform hair = Assert.Single(on, t => !t.name.Contains("Head") && !t.name.Contains("UL") && !t.name.Contains("FaceHair"));
+                    Dictionary<string, string> underlays = BuilderConstants.HAIR_UNDERLAY_TRANSLATOR[theme];
+                    Assert.Equal(underlays.ContainsKey(hair.name) ? new[] { underlays[hair.name] } : new string[0], on.Where(t => t.name.Contains("UL")).Select(t => t.name));
+                    continue;
+                }
+                Assert.Equal(TranslatorOf(anchor)[theme][set].Distinct().OrderBy(n => n), on.Select(t => t.name).OrderBy(n => n));
+                foreach (Transform part in on)
+                {
+                    bool tinted = part.name.Contains("_Gray") || part.name.Contains("Skirt");
+                    Assert.Equal(tinted, part.GetComponent<Renderer>().sharedMaterial != null && part.GetComponent<Renderer>().sharedMaterial.shader == shader);
+                }
+            }
+            Assert.Same(shader, puppet.GetAnchor(theme, Anchor.TORSO).GetComponent<Renderer>().sharedMaterial.shader);
+        }
+
+        [Fact]
+        public void HumanBuilderLoadsThePuppetOnceAndSwitchesOnExactlyOneOutfitSet()
+        {
+            Shader shader = Shader.Register("TelraTia/Color Ramp");
+            HumanBuilder builder = Human();
+            builder.SetupHuman();
+            Assert.NotNull(builder.Animator);
+            Theme theme = builder.Theme;
+            HumanCustomizations puppet = builder.GetComponentInChildren<HumanCustomizations>();
+            IEnumerable<string> torso = puppet.GetAnchor(theme, Anchor.TORSO).Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name);
+            string set = BuilderConstants.TORSO_TRANSLATOR[theme].Keys.Single(key => BuilderConstants.TORSO_TRANSLATOR[theme][key].ToHashSet().SetEquals(torso));
+            CheckOutfit(builder, shader, set);
+
+            Set(builder, "m_SceneThemes", new List<Theme> { Theme.Female });
+            builder.SetupHuman("Female_Relax");
+            Assert.Equal(1, builder.transform.childCount);
+            CheckOutfit(builder, shader, "Female_Relax");
+        }
+
+        [Fact]
+        public void HumanBuilderWithoutTheRampShaderLogsAndChangesNothing()
+        {
+            HumanBuilder builder = Human();
+            TextWriter console = Console.Out;
+            var log = new StringWriter();
+            Console.SetOut(log);
+            try { builder.SetupHuman(); }
+            finally { Console.SetOut(console); }
+            Assert.Contains("Color Ramp Shader not found", log.ToString());
+            Assert.All(builder.GetComponentsInChildren<Transform>(true), t => Assert.True(t.gameObject.activeSelf));
+        }
+    }
+}
