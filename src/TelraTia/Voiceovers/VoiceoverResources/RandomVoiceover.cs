@@ -146,8 +146,8 @@ namespace TelraTia.Voiceovers.VoiceoverResources {
 		
 		/// <summary>
 		/// Example with A, B, C in EXHAUSTIVE mode: it picks A, then B from {B, C}, then C. The
-		/// pool then empties and is refilled, and C is removed again, so the new cycle cannot start
-		/// with C.
+		/// pool then empties and is refilled, and C is held back for the first pick only, so the new
+		/// cycle cannot start with C.
 		/// </summary>
 		protected override VoiceoverResource GetNextVoiceover() {
 			m_PreviousVoiceover = m_CurrentVoiceover;
@@ -163,6 +163,7 @@ namespace TelraTia.Voiceovers.VoiceoverResources {
 				m_RandomPool.Remove(m_PreviousVoiceover);
 			}
 			
+			bool isNewCycle = (m_RandomPool.Count == 0 && m_RandomMode == eRandomMode.EXHAUSTIVE);
 			// PREVIOUS_EXCLUDED rebuilds the pool on every call. PREVIOUS_INCLUDED fills it once
 			// and never removes from it, so each pick draws from all items.
 			if (m_RandomPool.Count == 0 || m_RandomMode == eRandomMode.PREVIOUS_EXCLUDED) {
@@ -182,6 +183,9 @@ namespace TelraTia.Voiceovers.VoiceoverResources {
 			
 			if (randomIndex < m_RandomPool.Count) {
 				m_CurrentVoiceover = m_RandomPool[randomIndex];
+				if (isNewCycle && m_PreviousVoiceover != null) {
+					m_RandomPool.Add(m_PreviousVoiceover);
+				}
 				return m_CurrentVoiceover;
 			}
 			
