@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: Camera (holds its settings; nothing is rendered).
+// Stand-in for the Unity engine: Camera (holds its settings; nothing is rendered). Its screen rays
+// are those of an orthographic camera looking down +z (the game's cameras are all orthographic).
 namespace UnityEngine
 {
     public sealed class Camera : Behaviour
@@ -34,6 +35,14 @@ namespace UnityEngine
         public void ResetAspect()
         {
             m_AspectSet = false;
+        }
+
+        // The screen's centre maps to the camera's position; orthographicSize is half the visible height.
+        public Ray ScreenPointToRay(Vector3 position)
+        {
+            float x = (position.x / Screen.width - 0.5f) * 2f * m_OrthographicSize * aspect;
+            float y = (position.y / Screen.height - 0.5f) * 2f * m_OrthographicSize;
+            return new Ray(transform.position + new Vector3(x, y, 0f), Vector3.forward);
         }
     }
 }

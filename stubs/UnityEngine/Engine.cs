@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's player loop (this class exists only in the stand-in): the host
 // calls Tick once a frame. A frame sets Time, calls Start once then Update on active enabled
 // behaviours, steps coroutines, calls LateUpdate, sends OnTriggerEnter2D to newly overlapping
-// enabled 2D box colliders and then destroys what Destroy marked.
+// enabled 2D box colliders, destroys what Destroy marked and clears the touches Touch injected.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -55,6 +55,12 @@ namespace UnityEngine
             s_ToDestroy.Add((target, time));
         }
 
+        /// <summary>Injects a touch that Input reports during the next frame (screen pixels).</summary>
+        public static void Touch(int fingerId, Vector2 position, TouchPhase phase)
+        {
+            Input.s_Touches.Add(new Touch { fingerId = fingerId, position = position, phase = phase });
+        }
+
         /// <summary>Runs one frame of deltaTime seconds.</summary>
         public static void Tick(float deltaTime)
         {
@@ -85,6 +91,7 @@ namespace UnityEngine
             }
             SendTriggers();
             FlushDestroyed();
+            Input.s_Touches.Clear();
         }
 
         /// <summary>Runs frames ticks of deltaTime seconds each.</summary>
@@ -105,6 +112,7 @@ namespace UnityEngine
             s_Objects.Clear();
             s_ToDestroy.Clear();
             s_Overlaps.Clear();
+            Input.s_Touches.Clear();
             FrameCount = 0;
             Time.Reset();
             Resources.ClearRegistry();
