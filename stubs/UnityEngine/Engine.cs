@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's player loop (this class exists only in the stand-in): the host
 // calls Tick once a frame. A frame sets Time, calls Start once then Update on active enabled
-// behaviours, steps coroutines, calls LateUpdate, sends OnTriggerEnter2D to newly overlapping
-// enabled 2D box colliders and then destroys what Destroy marked.
+// behaviours, steps coroutines, calls LateUpdate, then OnGUI (one GUI pass), sends OnTriggerEnter2D
+// to newly overlapping enabled 2D box colliders and then destroys what Destroy marked.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -82,6 +82,10 @@ namespace UnityEngine
             foreach (MonoBehaviour behaviour in ActiveBehaviours())
             {
                 if (behaviour.m_Started && behaviour.isActiveAndEnabled) Send(behaviour, "LateUpdate");
+            }
+            foreach (MonoBehaviour behaviour in ActiveBehaviours())
+            {
+                if (behaviour.m_Started && behaviour.isActiveAndEnabled) Send(behaviour, "OnGUI");
             }
             SendTriggers();
             FlushDestroyed();
