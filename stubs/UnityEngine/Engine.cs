@@ -1,12 +1,8 @@
 // Stand-in for the Unity engine's player loop (this class exists only in the stand-in): the host
 // calls Tick once a frame. A frame sets Time, calls Start once then Update on active enabled
-<<<<<<< HEAD
-// behaviours, steps coroutines, calls LateUpdate, sends OnTriggerEnter2D to newly overlapping
-// enabled 2D box colliders, destroys what Destroy marked and clears the touches Touch injected.
-=======
 // behaviours, steps coroutines, calls LateUpdate, then OnGUI (one GUI pass), sends OnTriggerEnter2D
-// to newly overlapping enabled 2D box colliders and then destroys what Destroy marked.
->>>>>>> issue-8
+// to newly overlapping enabled 2D box colliders, destroys what Destroy marked and clears the
+// touches Touch injected.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
