@@ -1,7 +1,7 @@
 // Stand-in for DOTween (namespace DG.Tweening). Written from the callers in this project and the
 // semantics listed in shared/gaps/ENGINE.md section 2, not from the library's source. Only the
-// members the game calls: DOTween.Sequence, Sequence.Append, the DOScale/DOMove/DOLocalMove/DOFade
-// shortcuts, SetEase/OnComplete/OnUpdate/OnKill and Kill.
+// members the game calls: DOTween.Sequence, DOTween.To, Sequence.Append, the DOScale/DOMove/
+// DOLocalMove/DOFade/DOOrthoSize shortcuts, SetEase/OnComplete/OnUpdate/OnKill and Kill.
 //
 // Tweens auto-play: each starts from its target's value at its first update, advances by
 // Time.deltaTime once per frame (driven by a hidden "[DOTween]" GameObject), fires OnUpdate on
@@ -99,7 +99,7 @@ namespace DG.Tweening
 
         internal override float Step(float dt)
         {
-            if (m_Target == null)
+            if (!ReferenceEquals(m_Target, null) && m_Target == null)
             {
                 KillSilently();
                 return 0f;
@@ -181,6 +181,16 @@ namespace DG.Tweening
             return new Sequence();
         }
 
+        // A tween of any float value through its getter and setter (it has no target object).
+        public static Tweener To(Core.DOGetter<float> getter, Core.DOSetter<float> setter, float endValue, float duration)
+        {
+            return new Tweener(null, duration, () =>
+            {
+                float from = getter();
+                return k => setter(k == 1f ? endValue : from + (endValue - from) * k);
+            });
+        }
+
         // Stand-in only (for tests): kills every running tween as Kill() does.
         public static void KillAll()
         {
@@ -249,6 +259,15 @@ namespace DG.Tweening
             {
                 Vector3 from = target.localPosition;
                 return k => target.localPosition = EaseCurves.Lerp(from, endValue, k);
+            });
+        }
+
+        public static Tweener DOOrthoSize(this Camera target, float endValue, float duration)
+        {
+            return new Tweener(target, duration, () =>
+            {
+                float from = target.orthographicSize;
+                return k => target.orthographicSize = k == 1f ? endValue : from + (endValue - from) * k;
             });
         }
 
@@ -426,4 +445,11 @@ namespace DG.Tweening
             return n * t * t + 0.984375f;
         }
     }
+}
+
+namespace DG.Tweening.Core
+{
+    public delegate T DOGetter<out T>();
+
+    public delegate void DOSetter<in T>(T pNewValue);
 }

@@ -1,0 +1,194 @@
+using System.Collections.Generic;
+using DG.Tweening;
+using UnityEngine;
+
+/// <summary>
+/// A playable bot. It runs in one of its states (its first on waking), on a lane it changes on
+/// demand, jumps on the action button, and loses a life per obstacle hit, after which it is
+/// invincible for a moment.
+/// </summary>
+public class Character : MonoBehaviour
+{
+    #region members
+    [SerializeField] protected GameEnums.eCharacters m_CharacterId = GameEnums.eCharacters.NONE;
+    [SerializeField] protected List<CharacterState> m_States = new List<CharacterState>();
+
+    [SerializeField] protected float m_InvincibilityDuration = 1.5f;
+    [SerializeField] protected float m_LaneChangeDuration = 0.25f;
+    [SerializeField] protected float m_JumpHeight = 300f;
+    [SerializeField] protected float m_JumpDuration = 0.8f;
+
+    protected CharacterState m_CurrentState;
+    protected int m_LivesLeft = GameConstants.CHARACTER_MAX_LIVES;
+    protected bool m_IsInvincible = false;
+    protected Timer m_InvincibilityTimer;
+    protected Lane m_CurrentLane;
+    protected Lane m_NextLane;
+    #endregion
+
+    #region properties
+    public GameEnums.eCharacters CharacterId
+    {
+        get { return m_CharacterId; }
+    }
+
+    public CharacterState CurrentState
+    {
+        get { return m_CurrentState; }
+    }
+
+    public CharacterState CharacterState
+    {
+        get { return m_CurrentState; }
+    }
+
+    public int LivesLeft
+    {
+        get { return m_LivesLeft; }
+    }
+
+    public bool IsInvincible
+    {
+        get { return m_IsInvincible; }
+    }
+
+    public Lane CurrentLane
+    {
+        get { return m_CurrentLane; }
+    }
+
+    /// <summary>
+    /// The lane the character is moving to, or its lane when it is not changing lanes.
+    /// </summary>
+    public Lane NextLane
+    {
+        get { return m_NextLane; }
+    }
+
+    public BotShadowController BotShadowController { get; set; }
+
+    public CharacterAnchors CharacterAnchors
+    {
+        get { return GetComponent<CharacterAnchors>(); }
+    }
+    #endregion
+
+    #region MONOBEHAVIOUR
+    protected virtual void Awake()
+    {
+        m_InvincibilityTimer = new Timer(m_InvincibilityDuration);
+        m_InvincibilityTimer.m_OnDone = OnInvincibilityDone;
+
+        for (int i = 0; i < m_States.Count; i++)
+        {
+            m_States[i].Init(this);
+        }
+
+        if (m_States.Count > 0)
+        {
+            ChangeState(m_States[0].StateId);
+        }
+    }
+
+    protected virtual void Update()
+    {
+        m_InvincibilityTimer.Update();
+    }
+    #endregion
+
+    #region methods
+    /// <summary>
+    /// Ends the current state and begins the one with that id (none such: nothing changes).
+    /// </summary>
+    public void ChangeState(string stateId)
+    {
+        CharacterState next = m_States.Find(state => state.StateId == stateId);
+        if (next == null)
+        {
+            return;
+        }
+
+        if (m_CurrentState != null)
+        {
+            m_CurrentState.OnEnd();
+        }
+        m_CurrentState = next;
+        m_CurrentState.OnBegin();
+    }
+
+    /// <summary>
+    /// Puts the character on a lane at once.
+    /// </summary>
+    public void PlaceOnLane(Lane lane)
+    {
+        m_CurrentLane = lane;
+        m_NextLane = lane;
+        Vector3 position = transform.position;
+        transform.position = new Vector3(position.x, lane.CharacterAnchor.position.y, position.z);
+    }
+
+    public virtual void OnObstacleHitted(string obstacleName, string analyticsLabel)
+    {
+        if (m_IsInvincible || m_LivesLeft <= 0)
+        {
+            return;
+        }
+
+        m_LivesLeft--;
+        m_IsInvincible = true;
+        m_InvincibilityTimer.Start();
+    }
+
+    /// <summary>
+    /// Moves to the other lane; the obstacles of that lane can hit the character from the start
+    /// of the move.
+    /// </summary>
+    public void OnChangeLane()
+    {
+        if (m_CurrentLane != m_NextLane)
+        {
+            return;
+        }
+
+        GameEnums.eLane laneType = (m_CurrentLane.LaneType == GameEnums.eLane.TOP) ? GameEnums.eLane.BOTTOM : GameEnums.eLane.TOP;
+        m_NextLane = GamePlayContext.Instance.GetLane(laneType);
+        SequenceController.Instance.OnCharacterChangedLane(laneType);
+
+        Vector3 position = transform.position;
+        transform.DOMove(new Vector3(position.x, m_NextLane.CharacterAnchor.position.y, position.z), m_LaneChangeDuration).SetEase(Ease.OutQuad).OnComplete(
+            () =>
+            {
+                m_CurrentLane = m_NextLane;
+            });
+    }
+
+    /// <summary>
+    /// Jumps while running on a lane.
+    /// </summary>
+    public void OnActionPress()
+    {
+        if (m_CurrentState == null || m_CurrentState.CurrentSubState == null
+            || m_CurrentState.CurrentSubState.StateId != eCharacterSubStateId.RUNNING
+            || m_CurrentLane != m_NextLane)
+        {
+            return;
+        }
+
+        m_CurrentState.SetSubState(eCharacterSubStateId.JUMPING);
+        Vector3 ground = transform.position;
+        Sequence jump = DOTween.Sequence();
+        jump.Append(transform.DOMove(ground + new Vector3(0f, m_JumpHeight, 0f), m_JumpDuration / 2f).SetEase(Ease.OutQuad));
+        jump.Append(transform.DOMove(ground, m_JumpDuration / 2f).SetEase(Ease.InQuad));
+        jump.OnComplete(
+            () =>
+            {
+                m_CurrentState.SetSubState(eCharacterSubStateId.RUNNING);
+            });
+    }
+
+    protected void OnInvincibilityDone()
+    {
+        m_IsInvincible = false;
+    }
+    #endregion
+}
