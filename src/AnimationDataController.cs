@@ -37,13 +37,6 @@ public class AnimationDataController : MonoBehaviour
     protected float m_ElapsedTime;
     #endregion
 
-    #region properties
-    public PlayerAnimationData CurrentAnimation
-    {
-        get { return m_CurrentAnimation; }
-    }
-    #endregion
-
     #region MONOBEHAVIOUR
     protected virtual void Update()
     {

@@ -12,13 +12,6 @@ public class AudioManager : SingletonComponent<AudioManager>
     protected List<float> m_ClipEndTimes = new List<float>();
     #endregion
 
-    #region properties
-    public List<AudioClip> PlayingClips
-    {
-        get { return m_PlayingClips; }
-    }
-    #endregion
-
     #region MONOBEHAVIOUR
     protected virtual void Update()
     {

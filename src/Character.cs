@@ -79,6 +79,11 @@ public class Character : MonoBehaviour
         m_InvincibilityTimer = new Timer(m_InvincibilityDuration);
         m_InvincibilityTimer.m_OnDone = OnInvincibilityDone;
 
+        if (CharacterAnchors != null)
+        {
+            CharacterAnchors.UpdateCharacterAnchor();
+        }
+
         for (int i = 0; i < m_States.Count; i++)
         {
             m_States[i].Init(this);

@@ -16,7 +16,6 @@ public class CharacterState : MonoBehaviour
 
     protected Character m_Character;
     protected CharacterState m_CurrentSubState;
-    protected bool m_IsRunning = false;
     #endregion
 
     #region properties
@@ -33,11 +32,6 @@ public class CharacterState : MonoBehaviour
     public CharacterState CurrentSubState
     {
         get { return m_CurrentSubState; }
-    }
-
-    public bool IsRunning
-    {
-        get { return m_IsRunning; }
     }
     #endregion
 
@@ -66,7 +60,6 @@ public class CharacterState : MonoBehaviour
 
     public virtual void OnBegin()
     {
-        m_IsRunning = true;
         if (m_SubStates.Count > 0)
         {
             SetSubState(m_SubStates[0].StateId);
@@ -75,7 +68,6 @@ public class CharacterState : MonoBehaviour
 
     public virtual void OnEnd()
     {
-        m_IsRunning = false;
         if (m_CurrentSubState != null)
         {
             m_CurrentSubState.OnEnd();

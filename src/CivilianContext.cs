@@ -12,7 +12,6 @@ public class CivilianContext : MonoBehaviour
     [SerializeField] protected GameObject m_Hint = null;
 
     protected UnitData m_UnitData;
-    protected GameEnums.eLane m_Lane = GameEnums.eLane.NONE;
     protected bool m_IsAvailable = true;
     protected bool m_IsSaved = false;
     protected Transform m_PoolParent;
@@ -24,19 +23,9 @@ public class CivilianContext : MonoBehaviour
         get { return m_UnitData; }
     }
 
-    public GameEnums.eLane Lane
-    {
-        get { return m_Lane; }
-    }
-
     public bool IsAvailable
     {
         get { return m_IsAvailable; }
-    }
-
-    public bool IsSaved
-    {
-        get { return m_IsSaved; }
     }
     #endregion
 
@@ -89,10 +78,9 @@ public class CivilianContext : MonoBehaviour
     /// <summary>
     /// Puts the civilian of unitData on a lane anchor, at localPosition, with its hint shown.
     /// </summary>
-    public virtual void Place(UnitData unitData, GameEnums.eLane lane, Transform anchor, Vector3 localPosition)
+    public virtual void Place(UnitData unitData, Transform anchor, Vector3 localPosition)
     {
         m_UnitData = unitData;
-        m_Lane = lane;
         m_IsSaved = false;
         if (m_PoolParent == null)
         {
@@ -115,7 +103,6 @@ public class CivilianContext : MonoBehaviour
     {
         DeactivateCollider();
         m_UnitData = null;
-        m_Lane = GameEnums.eLane.NONE;
         transform.parent = m_PoolParent;
         transform.localPosition = Vector3.zero;
         m_IsAvailable = true;

@@ -12,13 +12,6 @@ public class EvacuateCityMission : Mission
     protected List<SequenceData> m_CivilianSequences = new List<SequenceData>();
     #endregion
 
-    #region properties
-    public List<SequenceData> CivilianSequences
-    {
-        get { return m_CivilianSequences; }
-    }
-    #endregion
-
     #region methods
     public override void SetSequenceData(List<SequenceData> sequenceDatas)
     {

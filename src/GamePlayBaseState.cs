@@ -17,11 +17,6 @@ public abstract class GamePlayBaseState : MonoBehaviour
     #region properties
     public abstract string StateId { get; }
 
-    public bool IsRunning
-    {
-        get { return m_IsRunning; }
-    }
-
     public bool IsDone
     {
         get { return m_IsDone; }

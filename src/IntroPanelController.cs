@@ -14,22 +14,6 @@ public class IntroPanelController : MonoBehaviour
     [SerializeField] protected float m_PanelDuration = 2f;
 
     protected List<GameObject> m_Panels = new List<GameObject>();
-    protected int m_CurrentPanelIndex = -1;
-    #endregion
-
-    #region properties
-    public List<GameObject> Panels
-    {
-        get { return m_Panels; }
-    }
-
-    /// <summary>
-    /// The panel shown now, -1 when none is.
-    /// </summary>
-    public int CurrentPanelIndex
-    {
-        get { return m_CurrentPanelIndex; }
-    }
     #endregion
 
     #region methods
@@ -54,13 +38,11 @@ public class IntroPanelController : MonoBehaviour
     {
         for (int i = 0; i < m_Panels.Count; i++)
         {
-            m_CurrentPanelIndex = i;
             m_Panels[i].SetActive(true);
             yield return new WaitForSeconds(m_PanelDuration);
             m_Panels[i].SetActive(false);
         }
 
-        m_CurrentPanelIndex = -1;
         for (int i = 0; i < m_Panels.Count; i++)
         {
             Destroy(m_Panels[i]);

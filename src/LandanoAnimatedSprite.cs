@@ -26,18 +26,6 @@ public class LandanoAnimatedSprite : MonoBehaviour
     protected float m_ElapsedTime;
     #endregion
 
-    #region properties
-    public bool IsPlaying
-    {
-        get { return m_IsPlaying; }
-    }
-
-    public string CurrentClipName
-    {
-        get { return m_CurrentClipId >= 0 ? m_Clips[m_CurrentClipId].m_Name : null; }
-    }
-    #endregion
-
     #region MONOBEHAVIOUR
     protected virtual void Update()
     {

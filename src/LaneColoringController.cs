@@ -26,11 +26,6 @@ public class LaneColoringController : MonoBehaviour
             return m_Instance;
         }
     }
-
-    public List<GameObject> Elements
-    {
-        get { return m_Elements; }
-    }
     #endregion
 
     #region methods

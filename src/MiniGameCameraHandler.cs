@@ -21,7 +21,7 @@ public class MiniGameCameraHandler : SingletonComponent<MiniGameCameraHandler>
     #endregion
 
     #region properties
-    public Camera Camera
+    protected Camera Camera
     {
         get { return CameraManager.Instance.MainCamera; }
     }

@@ -48,11 +48,6 @@ public class MovingObject : MonoBehaviour
         get { return m_SpeedMultiplier; }
         set { m_SpeedMultiplier = value; }
     }
-
-    public bool IsMoving
-    {
-        get { return m_Move; }
-    }
     #endregion
 
     #region MONOBEHAVIOUR

@@ -11,13 +11,6 @@ public class PoolableObject : MonoBehaviour, IPoolable
     protected bool m_IsAllocated = false;
     #endregion
 
-    #region properties
-    public bool IsAllocated
-    {
-        get { return m_IsAllocated; }
-    }
-    #endregion
-
     #region IPoolable
     public virtual void Init(AbstractPool pool)
     {

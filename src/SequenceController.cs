@@ -53,16 +53,6 @@ public class SequenceController : MonoBehaviour
     {
         get { return SpeedController.Instance.SpeedMultiplier; }
     }
-
-    public List<Unit> ActiveUnits
-    {
-        get { return m_ActiveUnits; }
-    }
-
-    public List<Incident> ActiveIncidents
-    {
-        get { return m_ActiveIncidents; }
-    }
     #endregion
 
     #region MONOBEHAVIOUR

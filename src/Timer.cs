@@ -34,11 +34,6 @@ public class Timer
     {
         get { return m_Duration > 0f ? Mathf.Clamp01(m_ElapsedTime / m_Duration) : (m_IsRunning ? 0f : 1f); }
     }
-
-    public bool IsRunning
-    {
-        get { return m_IsRunning; }
-    }
     #endregion
 
     public Timer(float startTime = 0f)

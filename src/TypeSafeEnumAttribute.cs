@@ -12,13 +12,6 @@ public class TypeSafeEnumAttribute : PropertyAttribute
     protected readonly Type m_EnumType;
     #endregion
 
-    #region properties
-    public Type EnumType
-    {
-        get { return m_EnumType; }
-    }
-    #endregion
-
     public TypeSafeEnumAttribute(Type enumType)
     {
         m_EnumType = enumType;

@@ -46,19 +46,9 @@ public class Unit : MonoBehaviour
         get { return m_Width; }
     }
 
-    public UnitData UnitData
-    {
-        get { return m_UnitData; }
-    }
-
     public CivilianContext TopCivilian
     {
         get { return m_TopCivilian; }
-    }
-
-    public CivilianContext BottomCivilian
-    {
-        get { return m_BottomCivilian; }
     }
 
     public Transform TopGrassAnchor
@@ -119,8 +109,8 @@ public class Unit : MonoBehaviour
         AddHeart(unitData.TopHeartHeight, m_TopAnchor);
         AddHeart(unitData.BottomHeartHeight, m_BottomAnchor);
 
-        m_TopCivilian = AddCivilian(unitData.TopCivilianHeight, GameEnums.eLane.TOP, m_TopAnchor);
-        m_BottomCivilian = AddCivilian(unitData.BottomCivilianHeight, GameEnums.eLane.BOTTOM, m_BottomAnchor);
+        m_TopCivilian = AddCivilian(unitData.TopCivilianHeight, m_TopAnchor);
+        m_BottomCivilian = AddCivilian(unitData.BottomCivilianHeight, m_BottomAnchor);
     }
 
     /// <summary>
@@ -183,7 +173,7 @@ public class Unit : MonoBehaviour
         Attach(heart, anchor, new Vector3(0f, height == GameEnums.eHeartHeight.HIGH ? HIGH_OFFSET : 0f, 0f));
     }
 
-    protected CivilianContext AddCivilian(GameEnums.eCivilianHeight height, GameEnums.eLane lane, Transform anchor)
+    protected CivilianContext AddCivilian(GameEnums.eCivilianHeight height, Transform anchor)
     {
         if (height == GameEnums.eCivilianHeight.NONE)
         {
@@ -193,7 +183,7 @@ public class Unit : MonoBehaviour
         CivilianContext civilian = SequencePoolController.Instance.GetNextAvailableCivilian();
         if (civilian != null)
         {
-            civilian.Place(m_UnitData, lane, anchor, new Vector3(0f, height == GameEnums.eCivilianHeight.HIGH ? HIGH_OFFSET : 0f, 0f));
+            civilian.Place(m_UnitData, anchor, new Vector3(0f, height == GameEnums.eCivilianHeight.HIGH ? HIGH_OFFSET : 0f, 0f));
         }
         return civilian;
     }
