@@ -302,3 +302,122 @@ namespace Game.Tests
         }
     }
 }
+
+namespace Game.Tests
+{
+    using System.Globalization;
+    using System.Linq;
+    using TelraTia.Voiceovers.VoiceoverResources;
+
+    public class VoiceoverTests : EngineTest
+    {
+        private static Voiceover Item(string name)
+        {
+            var item = ScriptableObject.CreateInstance<Voiceover>();
+            item.name = name;
+            item.Reset();
+            return item;
+        }
+
+        private static T Collection<T>(params string[] names) where T : VoiceoverResourceCollection
+        {
+            var collection = ScriptableObject.CreateInstance<T>();
+            collection.Voiceovers.AddRange(names.Select(Item));
+            return collection;
+        }
+
+        [Fact]
+        public void VoiceoverFindsItsClipByLanguageThenUnlocalizedAndKeepsIt()
+        {
+            CultureInfo culture = CultureInfo.CurrentUICulture;
+            CultureInfo.CurrentUICulture = new CultureInfo("fr-CA");
+            try
+            {
+                AudioClip french = AudioClip.Create("Intro", 2.5f);
+                Resources.Register("Audio/VO/FR/Intro", french);
+                Resources.Register("Audio/VO/EN/Intro", AudioClip.Create("Intro", 3f));
+                Voiceover intro = Item("Intro");
+                Assert.Same(french, intro.AudioClip);
+                Resources.Register("Audio/VO/EN/Outro", AudioClip.Create("Outro", 3f));
+                Assert.Equal(3f, Item("Outro").PlaybackDuration);
+
+                Resources.Register("Audio/VO/Credits", AudioClip.Create("Credits", 4f));
+                Voiceover credits = Item("Credits");
+                Assert.Equal(4f, credits.PlaybackDuration);
+                Resources.Register("Audio/VO/EN/Credits", AudioClip.Create("Credits", 1f));
+                Assert.Equal(4f, credits.PlaybackDuration);
+                Assert.Equal(0f, Item("Missing").PlaybackDuration);
+            }
+            finally
+            {
+                CultureInfo.CurrentUICulture = culture;
+            }
+
+            Voiceover made = ScriptableObject.CreateInstance<Voiceover>();
+            made.SetAudioClip(AudioClip.Create("Hello", 1.5f));
+            Assert.Equal("Hello", made.AudioClipName);
+            Assert.Equal(1.5f, made.PlaybackDuration);
+
+            Assert.True(Item("A") == Item("A"));
+            Voiceover later = Item("A");
+            later.DelayDuration = 1f;
+            Assert.True(Item("A") != later);
+        }
+
+        [Fact]
+        public void RandomVoiceoverModes()
+        {
+            RandomVoiceover random = Collection<RandomVoiceover>("A", "B", "C");
+            VoiceoverResource last = null;
+            for (int cycle = 0; cycle < 10; cycle++)
+            {
+                VoiceoverResource[] picks = { random.Next, random.Next, random.Next };
+                Assert.Equal(3, picks.Distinct().Count());
+                Assert.NotSame(last, picks[0]);
+                last = picks[2];
+            }
+
+            random.RandomMode = RandomVoiceover.eRandomMode.PREVIOUS_EXCLUDED;
+            random.Reset();
+            VoiceoverResource previous = random.Next;
+            for (int i = 0; i < 20; i++)
+            {
+                VoiceoverResource next = random.Next;
+                Assert.NotSame(previous, next);
+                previous = next;
+            }
+
+            random.RandomMode = RandomVoiceover.eRandomMode.PREVIOUS_INCLUDED;
+            random.Reset();
+            var picked = Enumerable.Range(0, 30).Select(i => random.Next).ToList();
+            Assert.Contains(true, picked.Zip(picked.Skip(1), (a, b) => ReferenceEquals(a, b)));
+
+            Assert.Equal("A", Collection<RandomVoiceover>("A").Next.Name);
+            Assert.Null(Collection<RandomVoiceover>().Next);
+        }
+
+        [Fact]
+        public void SequenceWalksItsItemsAndWrapsOnlyWhenLooping()
+        {
+            VoiceoverSequence sequence = Collection<VoiceoverSequence>("A", "B", "C");
+            Assert.Equal("A", sequence.Current.Name);
+            Assert.True(sequence.IsCurrentFirst);
+            Assert.Equal("B", sequence.Next.Name);
+            Assert.Equal("B", sequence.Next.Name);
+            Assert.Null(sequence.Previous);
+
+            sequence.Current = sequence.Last;
+            Assert.Equal("C", sequence.Current.Name);
+            Assert.True(sequence.IsCurrentLast);
+            Assert.Equal("B", sequence.Previous.Name);
+            Assert.Null(sequence.Next);
+            sequence.IsLooping = true;
+            Assert.Equal("A", sequence.Next.Name);
+
+            sequence.Current = sequence.First;
+            Assert.Equal("C", sequence.Previous.Name);
+            sequence.Reset();
+            Assert.Equal("A", sequence.Current.Name);
+        }
+    }
+}
