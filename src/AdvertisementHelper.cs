@@ -19,6 +19,15 @@ public static class AdvertisementHelper
     }
 
     /// <summary>
+    /// An underage player is shown no third-party ads; the game's own store banner takes their
+    /// place.
+    /// </summary>
+    public static bool ShouldShowStoreBanner()
+    {
+        return m_IsUnderage;
+    }
+
+    /// <summary>
     /// Re-reads the birth year the age gate saved.
     /// </summary>
     public static void UpdateUnderageStatus()
