@@ -1,6 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
 using Advertisement;
 using ChartboostSDK;
 using Swrve.ResourceManager;
@@ -210,6 +214,46 @@ namespace Game.Tests
             Engine.Reset();
             RegisterMoPubConfig(true, "\"v1\":{\"Type\":\"Video\",\"Id\":\"V1\"}");
             Assert.Throws<ArgumentException>(() => MoPubWrapper.Instance.Initialize());
+        }
+
+        [Fact]
+        public void MoPubTakesTheServersConfigWithoutPreloading()
+        {
+            RegisterMoPubConfig(false, "");
+            MoPub.Fill("R1");
+            var results = new List<bool>();
+            var server = new HttpListener();
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            try
+            {
+                server.Prefixes.Add(url);
+                server.Start();
+                server.GetContextAsync().ContinueWith(context =>
+                {
+                    byte[] body = Encoding.UTF8.GetBytes("{\"MoPub\":{\"Enabled\":true,\"Ads\":{\"r1\":{\"Type\":\"Reward\",\"Id\":\"R1\"}}}}");
+                    context.Result.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Result.Response.Close();
+                });
+                DataServerClient.ServerUrl = url;
+                MoPubWrapper.Instance.Initialize();
+                for (int i = 0; i < 500 && results.Count == 0; i++)
+                {
+                    Engine.Tick(0.01f);
+                    Thread.Sleep(10);
+                    MoPubWrapper.Instance.ShowAd(shown => { if (shown) results.Add(shown); });
+                }
+            }
+            finally
+            {
+                DataServerClient.ServerUrl = null;
+                server.Close();
+            }
+            Assert.Equal(new[] { "R1" }, MoPub.ShownAdUnits);
+            Assert.False(MoPub.IsRewardedVideoInitialized);
+            Assert.Empty(MoPub.LoadedRewardedAdUnits);
         }
 
         #endregion
