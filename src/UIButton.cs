@@ -28,7 +28,7 @@ public class UIButton : MonoBehaviour
 
     protected virtual void Awake()
     {
-        m_ButtonCollider = GetComponentInChildren<Collider>();
+        m_ButtonCollider = GetComponent<Collider>();
     }
 
     #endregion

@@ -246,10 +246,14 @@ namespace UnityEngine
             {
                 child.gameObject.DestroyNow();
             }
+            // As in Unity, every script gets OnDestroy while its siblings can still be reached.
             foreach (Component component in m_Components.ToArray())
             {
-                if (component is Transform) component.m_Destroyed = true;
-                else component.DestroyNow();
+                if (component is MonoBehaviour behaviour && !behaviour.m_Destroyed) behaviour.OnDestroyed();
+            }
+            foreach (Component component in m_Components)
+            {
+                component.m_Destroyed = true;
             }
             Transform parent = m_Transform.m_Parent;
             if (!ReferenceEquals(parent, null)) parent.m_Children.Remove(m_Transform);
