@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// A button on a collider. TouchManager sends it the touches that land on that collider: a press
 /// raises ButtonDownResponse, a release over it ButtonFiredResponse, and a touch that leaves it or
-/// is cancelled ButtonCancelResponse.
+/// is cancelled ButtonCancelResponse. Its sprite shows m_ButtonDownSpriteName while pressed and
+/// m_ButtonUpSpriteName otherwise.
 /// </summary>
 public class UIButton : MonoBehaviour
 {
@@ -20,6 +21,7 @@ public class UIButton : MonoBehaviour
     protected string m_ButtonDownSpriteName;
 
     protected Collider m_ButtonCollider;
+    protected LandanoSprite m_ButtonSprite;
     protected bool m_IsPressed;
 
     #endregion
@@ -29,6 +31,7 @@ public class UIButton : MonoBehaviour
     protected virtual void Awake()
     {
         m_ButtonCollider = GetComponent<Collider>();
+        m_ButtonSprite = GetComponentInChildren<LandanoSprite>();
     }
 
     #endregion
@@ -49,6 +52,7 @@ public class UIButton : MonoBehaviour
     public virtual void OnTouchDown(TouchEvent touch)
     {
         m_IsPressed = true;
+        SwitchButtonSprite(m_ButtonDownSpriteName);
 
         if (ButtonDownResponse != null)
         {
@@ -65,6 +69,7 @@ public class UIButton : MonoBehaviour
         if (m_IsPressed)
         {
             m_IsPressed = false;
+            SwitchButtonSprite(m_ButtonUpSpriteName);
 
             if (ButtonFiredResponse != null)
             {
@@ -78,11 +83,24 @@ public class UIButton : MonoBehaviour
         if (m_IsPressed)
         {
             m_IsPressed = false;
+            SwitchButtonSprite(m_ButtonUpSpriteName);
 
             if (ButtonCancelResponse != null)
             {
                 ButtonCancelResponse();
             }
+        }
+    }
+
+    #endregion
+
+    #region Private Methods
+
+    private void SwitchButtonSprite(string spriteName)
+    {
+        if (m_ButtonSprite != null && !string.IsNullOrEmpty(spriteName))
+        {
+            m_ButtonSprite.SwitchSprite(spriteName);
         }
     }
 
