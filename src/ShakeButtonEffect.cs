@@ -35,6 +35,8 @@ public class ShakeButtonEffect : BUIButtonEffect
     {
         base.Awake();
 
+        m_InitialPosition = transform.localPosition;
+
         // Disable update before any touches
         enabled = false;
     }

@@ -25,19 +25,20 @@ namespace UnityEngine
         {
         }
 
-        public GameObject(string name, params Type[] components) : this(name, false)
+        // As in Unity, a RectTransform among the components replaces the Transform.
+        public GameObject(string name, params Type[] components) : this(name, false, Array.IndexOf(components, typeof(RectTransform)) >= 0)
         {
             foreach (Type type in components)
             {
-                AddComponent(type);
+                if (type != typeof(RectTransform)) AddComponent(type);
             }
         }
 
-        internal GameObject(string name, bool clone)
+        internal GameObject(string name, bool clone, bool rectTransform = false)
         {
             this.name = name;
             m_IsAsset = !clone && Engine.CreatingAssets;
-            m_Transform = new Transform();
+            m_Transform = rectTransform ? new RectTransform() : new Transform();
             m_Transform.m_GameObject = this;
             m_Components.Add(m_Transform);
             Engine.Register(this);

@@ -97,7 +97,7 @@ namespace UnityEngine
 
         private static GameObject CloneHierarchy(GameObject source, Dictionary<Object, Object> map)
         {
-            GameObject copy = new GameObject(source.name, true);
+            GameObject copy = new GameObject(source.name, true, source.transform is RectTransform);
             copy.m_Loading = true;
             copy.m_ActiveSelf = source.m_ActiveSelf;
             copy.tag = source.tag;
