@@ -9,16 +9,6 @@ public class BaseProjectile : MonoBehaviour
     protected Transform m_Destination;
     protected bool m_IsShooting = false;
 
-    public bool IsShooting
-    {
-        get { return m_IsShooting; }
-    }
-
-    public Transform Destination
-    {
-        get { return m_Destination; }
-    }
-
     public virtual void Shoot(Transform destination)
     {
         m_Destination = destination;

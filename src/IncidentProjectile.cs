@@ -17,13 +17,6 @@ public class IncidentProjectile : MonoBehaviour
     private bool m_IsMoving = false;
     #endregion
 
-    #region PROPERTIES
-    public bool IsMoving
-    {
-        get { return m_IsMoving; }
-    }
-    #endregion
-
     #region MONOBEHAVIOUR
     private void Update()
     {

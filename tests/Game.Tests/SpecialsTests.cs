@@ -92,9 +92,9 @@ namespace Game.Tests
             var splash = Particles("Splash");
             var jet = Make<WaterJet>(p => { Set(p, "m_WaterParticule", stream); Set(p, "m_FinalWaterSplash", splash); });
             jet.Shoot(anchor);
-            Assert.True(stream.isPlaying && jet.IsShooting && !splash.isPlaying);
+            Assert.True(stream.isPlaying && Get<bool>(jet, "m_IsShooting") && !splash.isPlaying);
             jet.Shoot(anchor);
-            Assert.True(!stream.isPlaying && !jet.IsShooting && splash.isPlaying);
+            Assert.True(!stream.isPlaying && !Get<bool>(jet, "m_IsShooting") && splash.isPlaying);
 
             // Water jet special: collider on 0.1 s after activation, off 0.6 s after the stop, the newer call winning.
             var jetCollider = Collider();
