@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using TelraTia.LandanoAnimations;
 using UnityEngine;
 
 /// <summary>
@@ -29,12 +31,23 @@ public class AnimationDataController : MonoBehaviour
 
     #region members
     [SerializeField] protected float m_ClipLength = 1f;
+    /// <summary>
+    /// The rig that shows the clips: each animation played here plays its clip on it.
+    /// </summary>
+    [SerializeField] protected LandanoAnimator m_Animator = null;
 
     protected PlayerAnimationData m_CurrentAnimation;
     protected Action m_OnComplete;
     protected PlayerAnimationData m_QueuedAnimation;
     protected Action m_QueuedOnComplete;
     protected float m_ElapsedTime;
+    #endregion
+
+    #region properties
+    public LandanoAnimator Animator
+    {
+        get { return m_Animator; }
+    }
     #endregion
 
     #region MONOBEHAVIOUR
@@ -102,6 +115,10 @@ public class AnimationDataController : MonoBehaviour
         m_OnComplete = null;
         m_QueuedAnimation = null;
         m_QueuedOnComplete = null;
+        if (m_Animator != null)
+        {
+            m_Animator.Stop();
+        }
     }
 
     protected void StartAnimation(PlayerAnimationData data, Action onComplete)
@@ -109,6 +126,12 @@ public class AnimationDataController : MonoBehaviour
         m_CurrentAnimation = data;
         m_OnComplete = onComplete;
         m_ElapsedTime = data.m_StartTime * m_ClipLength;
+        if (m_Animator != null)
+        {
+            Hashtable parameters = new Hashtable();
+            parameters[LandanoAnimator.eAnimationParameters.WRAP_MODE] = data.m_Loop ? WrapMode.Loop : WrapMode.Once;
+            m_Animator.Play(data.m_AnimationName, parameters);
+        }
     }
     #endregion
 }

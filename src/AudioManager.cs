@@ -8,8 +8,16 @@ using UnityEngine;
 public class AudioManager : SingletonComponent<AudioManager>
 {
     #region members
+    protected const string SFX_PATH = "Audio/SFX/";
+
     protected List<AudioClip> m_PlayingClips = new List<AudioClip>();
     protected List<float> m_ClipEndTimes = new List<float>();
+
+    /// <summary>
+    /// The looping sounds playing, by tag: the clip looping and the clip played when it stops.
+    /// </summary>
+    protected Dictionary<string, string> m_LoopingClips = new Dictionary<string, string>();
+    protected Dictionary<string, string> m_LoopingEndClips = new Dictionary<string, string>();
     #endregion
 
     #region MONOBEHAVIOUR
@@ -37,6 +45,51 @@ public class AudioManager : SingletonComponent<AudioManager>
             return;
         }
         PlaySFX(clips[Random.Range(0, clips.Length)]);
+    }
+
+    /// <summary>
+    /// Loops clipName under tag; restart false keeps a loop already playing under that tag.
+    /// </summary>
+    public void PlayLoopingSFX(string tag, string clipName, float volume, bool restart)
+    {
+        if (!restart && m_LoopingClips.ContainsKey(tag))
+        {
+            return;
+        }
+        m_LoopingClips[tag] = clipName;
+        m_LoopingEndClips.Remove(tag);
+    }
+
+    /// <summary>
+    /// Plays startClip once, loops loopClip under tag, and keeps endClip for when it stops.
+    /// </summary>
+    public void PlayLoopingSFX(string tag, string startClip, string loopClip, string endClip)
+    {
+        PlaySFX(LoadSFX(startClip));
+        m_LoopingClips[tag] = loopClip;
+        m_LoopingEndClips[tag] = endClip;
+    }
+
+    /// <summary>
+    /// Ends the loop under tag; unless immediate, its end clip plays.
+    /// </summary>
+    public void StopLoopingSFX(string tag, bool immediate)
+    {
+        string endClip;
+        if (!immediate && m_LoopingEndClips.TryGetValue(tag, out endClip))
+        {
+            PlaySFX(LoadSFX(endClip));
+        }
+        m_LoopingClips.Remove(tag);
+        m_LoopingEndClips.Remove(tag);
+    }
+
+    /// <summary>
+    /// The clip of that name under Resources/Audio/SFX, null when there is none.
+    /// </summary>
+    protected AudioClip LoadSFX(string clipName)
+    {
+        return Resources.Load<AudioClip>(SFX_PATH + clipName);
     }
 
     protected void PlaySFX(AudioClip clip)

@@ -17,6 +17,11 @@ public class Character : MonoBehaviour
     [SerializeField] protected float m_LaneChangeDuration = 0.25f;
     [SerializeField] protected float m_JumpHeight = 300f;
     [SerializeField] protected float m_JumpDuration = 0.8f;
+    [SerializeField] protected AnimationDataController m_AnimationController = null;
+    /// <summary>
+    /// The effect of the character's move in special mode.
+    /// </summary>
+    [SerializeField] protected BaseSpecial m_Special = null;
 
     protected CharacterState m_CurrentState;
     protected int m_LivesLeft = GameConstants.CHARACTER_MAX_LIVES;
@@ -70,6 +75,11 @@ public class Character : MonoBehaviour
     public CharacterAnchors CharacterAnchors
     {
         get { return GetComponent<CharacterAnchors>(); }
+    }
+
+    public AnimationDataController AnimationController
+    {
+        get { return m_AnimationController; }
     }
     #endregion
 
@@ -180,6 +190,13 @@ public class Character : MonoBehaviour
         }
 
         m_CurrentState.SetSubState(eCharacterSubStateId.JUMPING);
+        // In special mode the jump is the special move: its effect runs from the special power
+        // anchor until the character lands.
+        BaseSpecial special = (m_CurrentState.StateId == eCharacterStateId.SPECIAL_MODE) ? m_Special : null;
+        if (special != null)
+        {
+            special.StartSpecial(CharacterAnchors.SpecialPowerAnchor);
+        }
         Vector3 ground = transform.position;
         Sequence jump = DOTween.Sequence();
         jump.Append(transform.DOMove(ground + new Vector3(0f, m_JumpHeight, 0f), m_JumpDuration / 2f).SetEase(Ease.OutQuad));
@@ -188,6 +205,10 @@ public class Character : MonoBehaviour
             () =>
             {
                 m_CurrentState.SetSubState(eCharacterSubStateId.RUNNING);
+                if (special != null)
+                {
+                    special.StopSpecial();
+                }
             });
     }
 

@@ -15,6 +15,7 @@ public class Timer
     protected float m_Duration;
     protected float m_ElapsedTime;
     protected bool m_IsRunning;
+    protected bool m_IsHandlingPauseManager = false;
     #endregion
 
     #region properties
@@ -33,6 +34,15 @@ public class Timer
     public float Ratio
     {
         get { return m_Duration > 0f ? Mathf.Clamp01(m_ElapsedTime / m_Duration) : (m_IsRunning ? 0f : 1f); }
+    }
+
+    /// <summary>
+    /// While true the timer stands still whenever the pause manager is paused.
+    /// </summary>
+    public bool IsHandlingPauseManager
+    {
+        get { return m_IsHandlingPauseManager; }
+        set { m_IsHandlingPauseManager = value; }
     }
     #endregion
 
@@ -73,7 +83,7 @@ public class Timer
 
     public void Update()
     {
-        if (!m_IsRunning)
+        if (!m_IsRunning || (m_IsHandlingPauseManager && PauseManager.Instance.IsPaused))
         {
             return;
         }

@@ -161,6 +161,15 @@ namespace TelraTia.LandanoAnimations
       return m_Current != null;
     }
 
+    /// <summary>
+    /// Stops the current clip and drops the queue; no clip-ended callback runs.
+    /// </summary>
+    public void Stop()
+    {
+      m_Current = null;
+      m_Queue.Clear();
+    }
+
     private void StartClip(PlayRequest request)
     {
       m_Current = request;
