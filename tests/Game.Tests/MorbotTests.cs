@@ -21,8 +21,8 @@ namespace Game.Tests
 
         public MorbotTests()
         {
-            m_TopLane = Make<Lane>(l => Set(l, "m_CharacterAnchor", Child<Transform>(l, "Anchor")));
-            m_Character = Make<Character>(c => Set(c, "m_CharacterId", GameEnums.eCharacters.CHASE));
+            m_TopLane = Make<Lane>("m_CharacterAnchor", New<Transform>());
+            m_Character = Make<Character>("m_CharacterId", GameEnums.eCharacters.CHASE);
             m_Character.PlaceOnLane(m_TopLane);
             Level(7, GameEnums.eGameType.MORBOT_KING);
         }
@@ -30,7 +30,7 @@ namespace Game.Tests
         private static void Level(int mission, GameEnums.eGameType type)
         {
             DisasterManager.Instance.CurrentLevelData = new CurrentLevelData(GameEnums.eLevel.GRIFFIN_ROCK, mission, type,
-                new List<GameEnums.eCharacters> { GameEnums.eCharacters.CHASE }, new List<GameEnums.ePlayStateType> { GameEnums.ePlayStateType.MORBOT_LEADER });
+                List(GameEnums.eCharacters.CHASE), List(GameEnums.ePlayStateType.MORBOT_LEADER));
         }
 
         private static Dictionary<string, string> Loops()
@@ -40,46 +40,29 @@ namespace Game.Tests
 
         private CatchBaddiesContext Context(GamePlayIntroState intro, DisasterMachineController machine, MorbotGroupController group)
         {
-            new GameObject("Speed").AddComponent<SpeedController>();
-            new GameObject("Sequences").AddComponent<SequenceController>();
-            return Make<CatchBaddiesContext>(c =>
-            {
-                Set(c, "m_PlayState", new GameObject("Play").AddComponent<GamePlayState>());
-                Set(c, "m_TopLane", m_TopLane);
-                Set(c, "m_Characters", new List<Character> { m_Character });
-                Set(c, "m_IntroState", intro);
-                Set(c, "m_DisasterMachineController", machine);
-                Set(c, "m_MorbotGroupController", group);
-            });
+            New<SpeedController>();
+            New<SequenceController>();
+            return Make<CatchBaddiesContext>("m_PlayState", New<GamePlayState>(), "m_TopLane", m_TopLane, "m_Characters", List(m_Character),
+                "m_IntroState", intro, "m_DisasterMachineController", machine, "m_MorbotGroupController", group);
         }
 
         private static DisasterMachineController Machine(Material beam)
         {
-            return Make<DisasterMachineController>(m =>
-            {
-                Set(m, "m_AnimationDataController", Make<AnimationDataController>(a => { }));
-                string[] clips = { "m_IdleRetracted", "m_Activation", "m_StartCharging", "m_ChargeEnd", "m_BeamLoop" };
-                foreach (string clip in clips)
-                    Set(m, clip, new AnimationDataController.PlayerAnimationData(clip, clip == "m_IdleRetracted" || clip == "m_BeamLoop", false, 1f, 0f));
-                foreach (string part in new[] { "m_GroundCrack", "m_LightBeam", "m_Drill" }) Set(m, part, Child<Transform>(m, part).gameObject);
-                Set(m, "m_StartUpParticles", Child<ParticleSystem>(m, "StartUp"));
-                Set(m, "m_ExplosionParticles", Child<ParticleSystem>(m, "Explosion"));
-                Set(m, "m_OrbSprite", Child<BraroDor>(m, "Orb"));
-                Set(m, "m_BeamRenderer", Child<MeshRenderer>(m, "Beam"));
-                Get<MeshRenderer>(m, "m_BeamRenderer").material = beam;
-                Set(m, "m_InitialPosition", new Vector3(0f, 10f, 0f));
-                Set(m, "m_LandPosition", new Vector3(100f, 0f, -5f));
-            });
+            var renderer = New<MeshRenderer>();
+            renderer.material = beam;
+            var fields = new List<object> { "m_AnimationDataController", New<AnimationDataController>(), "m_StartUpParticles", New<ParticleSystem>(),
+                "m_ExplosionParticles", New<ParticleSystem>(), "m_OrbSprite", New<BraroDor>(), "m_BeamRenderer", renderer,
+                "m_InitialPosition", new Vector3(0f, 10f, 0f), "m_LandPosition", new Vector3(100f, 0f, -5f) };
+            foreach (string clip in new[] { "m_IdleRetracted", "m_Activation", "m_StartCharging", "m_ChargeEnd", "m_BeamLoop" })
+                fields.AddRange(new object[] { clip, new AnimationDataController.PlayerAnimationData(clip, clip == "m_IdleRetracted" || clip == "m_BeamLoop", false, 1f, 0f) });
+            foreach (string part in new[] { "m_GroundCrack", "m_LightBeam", "m_Drill" })
+                fields.AddRange(new object[] { part, new GameObject(part) });
+            return Make<DisasterMachineController>(fields.ToArray());
         }
 
-        private static bool Active(DisasterMachineController machine, params string[] parts)
+        private static bool Active(DisasterMachineController machine, bool active, params string[] parts)
         {
-            return System.Array.TrueForAll(parts, part => Get<GameObject>(machine, part).activeSelf);
-        }
-
-        private static bool Inactive(DisasterMachineController machine, params string[] parts)
-        {
-            return System.Array.TrueForAll(parts, part => !Get<GameObject>(machine, part).activeSelf);
+            return System.Array.TrueForAll(parts, part => Get<GameObject>(machine, part).activeSelf == active);
         }
 
         [Fact]
@@ -90,7 +73,7 @@ namespace Game.Tests
 
             machine.Initialize(true);
             Assert.Equal(new Vector3(0f, 10f, 0f), machine.transform.position);
-            Assert.True(Active(machine, "m_LightBeam", "m_Drill") && Loops().ContainsKey("WM"));
+            Assert.True(Active(machine, true, "m_LightBeam", "m_Drill") && Loops().ContainsKey("WM"));
             Assert.NotSame(shared, Get<Material>(machine, "m_BeamMaterial"));
             Assert.Equal(DisasterMachineController.DisasterMachineType.REAL, machine.Type);
             Assert.Equal(Color.black, Get<Material>(machine, "m_BeamMaterial").color);
@@ -101,15 +84,15 @@ namespace Game.Tests
             Assert.Equal(Color.red, Get<Material>(machine, "m_BeamMaterial").color);
             Assert.Equal(Color.red, Get<BraroDor>(machine, "m_OrbSprite").color);
             Assert.Equal(Color.black, shared.color);
-            Assert.True(Inactive(machine, "m_LightBeam", "m_Drill", "m_GroundCrack") && !Loops().ContainsKey("WM"));
+            Assert.True(Active(machine, false, "m_LightBeam", "m_Drill", "m_GroundCrack") && !Loops().ContainsKey("WM"));
 
             int activated = 0;
             machine.m_OnMachineActivated = () => activated++;
             machine.ActivateMachine();
             Engine.Run(11, 0.1f);
-            Assert.True(Active(machine, "m_Drill", "m_GroundCrack") && Inactive(machine, "m_LightBeam"));
+            Assert.True(Active(machine, true, "m_Drill", "m_GroundCrack") && Active(machine, false, "m_LightBeam"));
             Engine.Run(20, 0.1f);
-            Assert.True(Active(machine, "m_LightBeam") && activated == 1);
+            Assert.True(Active(machine, true, "m_LightBeam") && activated == 1);
 
             bool landed = false;
             machine.m_OnLanded = () => landed = true;
@@ -119,7 +102,7 @@ namespace Game.Tests
             Engine.Run(6, 0.1f);
             Assert.True(landed && machine.transform.position.Equals(new Vector3(100f, 0f, -5f)));
 
-            var anchor = new GameObject("Anchor").transform;
+            var anchor = New<Transform>();
             machine.StartFollowingAnchor(anchor);
             anchor.position = new Vector3(0f, 0f, -500f);
             Engine.Run(30, 0.1f);
@@ -127,7 +110,7 @@ namespace Game.Tests
             Assert.InRange(machine.transform.position.x, 0f, 1f);
 
             machine.SetToDestroyedIdle();
-            Assert.True(Active(machine, "m_GroundCrack") && Inactive(machine, "m_Drill", "m_LightBeam"));
+            Assert.True(Active(machine, true, "m_GroundCrack") && Active(machine, false, "m_Drill", "m_LightBeam"));
             Assert.True(Get<ParticleSystem>(machine, "m_ExplosionParticles").isPlaying);
         }
 
@@ -149,16 +132,12 @@ namespace Game.Tests
                     Set(morbot, "m_DisasterMachineAnchor", Child<Transform>(morbot, "MachineAnchor"));
                 }));
             }
-            var group = Make<MorbotGroupController>(g =>
-            {
-                Set(g, "m_MorbotAssetKeys", new List<string> { "Morbots/Leader", "Morbots/Grunt" });
-                Set(g, "m_MorbotAnchors", new List<Transform> { Child<Transform>(g, "A"), Child<Transform>(g, "B") });
-            });
+            var group = Make<MorbotGroupController>("m_MorbotAssetKeys", List("Morbots/Leader", "Morbots/Grunt"), "m_MorbotAnchors", List(New<Transform>(), New<Transform>()));
             DisasterMachineController machine = Machine(new Material((Shader)null));
             var portal = new GameObject("Portal");
             portal.transform.position = new Vector3(-300f, 100f, 0f);
             portal.SetActive(false);
-            var intro = Make<DisasterMachineIntroState>(i => Set(i, "m_CharacterPortal", portal));
+            var intro = Make<DisasterMachineIntroState>("m_CharacterPortal", portal);
             CatchBaddiesContext context = Context(intro, machine, group);
             m_Character.gameObject.SetActive(false);
 
@@ -167,7 +146,7 @@ namespace Game.Tests
             List<MorbotContext> morbots = Get<List<MorbotContext>>(group, "m_Morbots");
             Assert.Equal(2, morbots.Count);
             Assert.Equal("INTRO_DEFUSE", VOController.CurrentVoiceOverId);
-            Assert.True(Active(machine, "m_LightBeam") && machine.transform.position.Equals(HIDDEN));
+            Assert.True(Active(machine, true, "m_LightBeam") && machine.transform.position.Equals(HIDDEN));
             Assert.Equal("idle", Playing(group.LeaderMorbotContext));
 
             Engine.Run(4, 0.05f);
@@ -177,7 +156,7 @@ namespace Game.Tests
             Engine.Run(21, 0.05f);
             Assert.All(morbots, m => Assert.Equal("alert", Playing(m)));
             Engine.Run(50, 0.05f);
-            Assert.True(machine.IsFollowingAnchor && Inactive(machine, "m_LightBeam") && !machine.transform.position.Equals(HIDDEN));
+            Assert.True(machine.IsFollowingAnchor && Active(machine, false, "m_LightBeam") && !machine.transform.position.Equals(HIDDEN));
             Engine.Run(24, 0.05f);
             Assert.True(!machine.IsFollowingAnchor && machine.transform.position.Equals(HIDDEN));
             Assert.False(m_Character.gameObject.activeSelf);
@@ -195,7 +174,7 @@ namespace Game.Tests
         {
             Level(7, GameEnums.eGameType.FTUX);
             DisasterMachineController machine = Machine(new Material((Shader)null));
-            Context(Make<DisasterMachineIntroState>(i => Set(i, "m_CharacterPortal", new GameObject())), machine, Make<MorbotGroupController>(g => { }));
+            Context(Make<DisasterMachineIntroState>("m_CharacterPortal", new GameObject()), machine, New<MorbotGroupController>());
             Engine.Tick(0.05f);
             Assert.Equal(new Vector3(0f, 10f, 0f), machine.transform.position);
         }
@@ -207,11 +186,7 @@ namespace Game.Tests
 
             // The road incident's visuals appear when its projectile lands on it.
             var rubble = new GameObject("Rubble");
-            var road = Make<MorbotLeaderShootRoadIncident>(r =>
-            {
-                Set(r, "m_IncidentProjectile", Child<IncidentProjectile>(r, "Shot"));
-                Set(r, "m_ObjectsToHideOnImpact", new List<GameObject> { rubble });
-            });
+            var road = Make<MorbotLeaderShootRoadIncident>("m_IncidentProjectile", New<IncidentProjectile>(), "m_ObjectsToHideOnImpact", List(rubble));
             road.Init(1000f, -1000f, 1f, false, GameEnums.eLane.TOP);
             road.SpawnProjectile(new Vector3(0f, 500f, 0f));
             Engine.Tick(0.3f);
@@ -222,14 +197,9 @@ namespace Game.Tests
 
             // The shooting incident is still and harmless until the shot reaches its target hint.
             var warning = new GameObject("Warning");
-            var hazard = Make<MorbotLeaderShootingIncident>(h =>
-            {
-                Set(h, "m_TargetHint", Make<TargetHint>(t => Set(t, "m_Visual", warning)));
-                Set(h, "m_IncidentProjectile", Child<IncidentProjectile>(h, "Shot"));
-                Set(h, "m_Collider", Child<BoxCollider2D>(h, "Hazard"));
-                Set(h, "m_BaseSpeed", 100f);
-            });
-            var hazardCollider = Get<BoxCollider2D>(hazard, "m_Collider");
+            var hazardCollider = New<BoxCollider2D>();
+            var hazard = Make<MorbotLeaderShootingIncident>("m_TargetHint", Make<TargetHint>("m_Visual", warning), "m_IncidentProjectile", New<IncidentProjectile>(),
+                "m_Collider", hazardCollider, "m_BaseSpeed", 100f);
             hazard.Init(1000f, -1000f, 1f, true, GameEnums.eLane.TOP);
             Assert.False(hazardCollider.enabled || warning.activeSelf);
             hazard.SetIncidentWarningDuration(2f);
@@ -240,6 +210,7 @@ namespace Game.Tests
             Engine.Tick(0.3f);
             Assert.True(!warning.activeSelf && hazardCollider.enabled);
             Assert.NotNull(Get<Sequence>(MiniGameCameraHandler.Instance, "m_ShakeSequence"));
+            x = hazard.transform.position.x;
             Engine.Tick(0.5f);
             Assert.Equal(x - 50f, hazard.transform.position.x, 2);
         }

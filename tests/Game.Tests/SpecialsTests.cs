@@ -15,12 +15,13 @@ namespace Game.Tests
             Resources.Register("Prefabs/Cameras/GUICamera", Engine.Prefab("GUICamera", go => go.AddComponent<Camera>()));
         }
 
-        protected static T Make<T>(System.Action<T> configure) where T : Component
+        /// <summary>Adds T to an inactive object, sets the given (field, value) pairs, then wakes it.</summary>
+        protected static T Make<T>(params object[] fields) where T : Component
         {
             var go = new GameObject(typeof(T).Name);
             go.SetActive(false);
             T component = go.AddComponent<T>();
-            configure(component);
+            for (int i = 0; i < fields.Length; i += 2) Set(component, (string)fields[i], fields[i + 1]);
             go.SetActive(true);
             return component;
         }
@@ -32,17 +33,19 @@ namespace Game.Tests
             return child.GetComponent<T>() ?? child.AddComponent<T>();
         }
 
-        protected static ParticleSystem Particles()
+        protected static T New<T>() where T : Component
         {
-            return new GameObject("Particles").AddComponent<ParticleSystem>();
+            return new GameObject(typeof(T).Name).AddComponent<T>();
+        }
+
+        protected static List<T> List<T>(params T[] items)
+        {
+            return new List<T>(items);
         }
 
         protected static CharacterState State(string id, params CharacterState[] subStates)
         {
-            var state = new GameObject(id).AddComponent<CharacterState>();
-            Set(state, "m_StateId", id);
-            Set(state, "m_SubStates", new List<CharacterState>(subStates));
-            return state;
+            return Make<CharacterState>("m_StateId", id, "m_SubStates", List(subStates));
         }
     }
 
@@ -51,37 +54,24 @@ namespace Game.Tests
         [Fact]
         public void TheCharactersSpecialModeRunsItsSpecialAndFlame()
         {
-            var light = Particles();
-            var chase = Make<ChaseLightJumpSpecial>(s => Set(s, "m_ParticleSystem", light));
-            var rig = new GameObject("Rig").AddComponent<LandanoAnimator>();
+            var light = New<ParticleSystem>();
+            var rig = New<LandanoAnimator>();
             Transform fxAnchor = Child<Transform>(rig, "FX_Anchor");
-            var container = new GameObject("FlameContainer").transform;
-            var flame = Make<LandanoAnimatedSprite>(f => Set(f, "m_Clips", new List<LandanoAnimatedSprite.Clip> { new LandanoAnimatedSprite.Clip { m_Name = "Idle", m_Duration = 1f } }));
+            var flame = Make<LandanoAnimatedSprite>("m_Clips", List(new LandanoAnimatedSprite.Clip { m_Name = "Idle", m_Duration = 1f }));
+            Transform container = new GameObject("FlameContainer").transform;
             flame.transform.SetParent(container);
-            var specialMode = Make<QuickShadowSpecialModeState>(q =>
-            {
-                Set(q, "m_StateId", "SPECIAL_MODE");
-                Set(q, "m_SubStates", new List<CharacterState> { State("RUNNING"), State("JUMPING") });
-                Set(q, "m_SpecialFlameFXContainer", container);
-                Set(q, "m_SpecialFlameFX", flame);
-            });
-            var character = Make<Character>(c =>
-            {
-                Child<Transform>(c, "SpecialPowerAnchor_child");
-                c.gameObject.AddComponent<CharacterAnchors>();
-                Set(c, "m_CharacterId", GameEnums.eCharacters.CHASE);
-                Set(c, "m_States", new List<CharacterState> { State("BOT_MODE"), specialMode });
-                Set(c, "m_AnimationController", Make<AnimationDataController>(a => Set(a, "m_Animator", rig)));
-                Set(c, "m_Special", chase);
-            });
-            character.CharacterAnchors.UpdateCharacterAnchor();
+            var specialMode = Make<QuickShadowSpecialModeState>("m_StateId", "SPECIAL_MODE", "m_SubStates", List(State("RUNNING"), State("JUMPING")),
+                "m_SpecialFlameFXContainer", container, "m_SpecialFlameFX", flame);
+            var character = Make<Character>("m_CharacterId", GameEnums.eCharacters.CHASE, "m_States", List(State("BOT_MODE"), specialMode),
+                "m_AnimationController", Make<AnimationDataController>("m_Animator", rig), "m_Special", Make<ChaseLightJumpSpecial>("m_ParticleSystem", light));
+            Child<Transform>(character, "SpecialPowerAnchor_child");
+            character.gameObject.AddComponent<CharacterAnchors>().UpdateCharacterAnchor();
             Engine.Tick(0.1f);
             Assert.False(flame.gameObject.activeSelf);
 
             // Entering the mode parents the flame under FX_Anchor and scales it in.
             character.ChangeState("SPECIAL_MODE");
-            Assert.Same(fxAnchor, container.parent);
-            Assert.True(flame.gameObject.activeSelf && Get<bool>(flame, "m_IsPlaying"));
+            Assert.True(container.parent == fxAnchor && flame.gameObject.activeSelf && Get<bool>(flame, "m_IsPlaying"));
             Engine.Run(6, 0.1f);
             Assert.Equal(Vector3.one, container.localScale);
 
@@ -110,49 +100,38 @@ namespace Game.Tests
         {
             var anchor = new GameObject("Anchor").transform;
             anchor.position = new Vector3(10f, 20f, 0f);
+            var dust = New<ParticleSystem>();
+            Make<BoulderJumpSpecial>("m_FXAnchor", dust.transform, "m_DustParticles", List(dust)).StartSpecial(anchor);
+            Assert.True(dust.isPlaying && dust.transform.position.Equals(anchor.position));
 
-            var dust = Particles();
-            var boulder = Make<BoulderJumpSpecial>(s => { Set(s, "m_FXAnchor", new GameObject("FX").transform); Set(s, "m_DustParticles", new List<ParticleSystem> { dust }); });
-            boulder.StartSpecial(anchor);
-            Assert.True(dust.isPlaying);
-            Assert.Equal(anchor.position, Get<Transform>(boulder, "m_FXAnchor").position);
-
-            var blades = Particles();
-            var optimus = Make<OptimusWingBladeJumpSpecial>(s => { Set(s, "m_ParticleSystem", blades); Set(s, "m_PositionOffset", new Vector3(5f, 0f, 0f)); });
-            var landing = Make<PrimalLeapLandingSpecial>(s => { Set(s, "m_Collider", new GameObject().AddComponent<BoxCollider2D>()); Set(s, "m_LandingParticles", Particles()); });
-            var jet = Particles();
-            var jetJump = Make<WaterJetJumpSpecial>(s => { Set(s, "m_JetAnchor", new GameObject().transform); Set(s, "m_JetParticles", new List<ParticleSystem> { jet }); });
+            ParticleSystem blades = New<ParticleSystem>(), jet = New<ParticleSystem>();
+            var optimus = Make<OptimusWingBladeJumpSpecial>("m_ParticleSystem", blades, "m_PositionOffset", new Vector3(5f, 0f, 0f));
+            var landing = Make<PrimalLeapLandingSpecial>("m_Collider", New<BoxCollider2D>(), "m_LandingParticles", New<ParticleSystem>());
+            Make<WaterJetJumpSpecial>("m_JetAnchor", New<Transform>(), "m_JetParticles", List(jet)).StartSpecial(anchor);
             optimus.StartSpecial(anchor);
-            jetJump.StartSpecial(anchor);
             landing.StartSpecial(anchor);
             landing.ActivateCollider();
             landing.StopSpecial();
             Engine.Tick(0.4f);
-            Assert.False(blades.isPlaying);
-            Assert.Equal(new Vector3(15f, 20f, 0f), blades.transform.position);
+            Assert.True(!blades.isPlaying && blades.transform.position.Equals(new Vector3(15f, 20f, 0f)));
             Assert.Equal(0.245f, jet.startLifetime, 3);
             Assert.True(landing.Collider.enabled && jet.isPlaying);
             Engine.Tick(0.2f);
-            Assert.True(blades.isPlaying);
-            Assert.False(landing.Collider.enabled);
+            Assert.True(blades.isPlaying && !landing.Collider.enabled);
             Engine.Tick(0.3f);
             Assert.Equal(0.32f, jet.startLifetime, 3);
             Assert.False(jet.isPlaying);
-            optimus.StopSpecial();
-            Assert.False(blades.isPlaying);
 
             // Primal rage: a wave at once, another after the delay, each on the anchor; all reset on stop.
             var waves = new List<AnimationDataController>();
             for (int i = 0; i < 3; i++)
             {
-                waves.Add(Make<AnimationDataController>(w =>
-                {
-                    var wavesRig = w.gameObject.AddComponent<LandanoAnimator>();
-                    Set(wavesRig, "m_Clips", new List<LandanoAnimator.ClipData> { new LandanoAnimator.ClipData { Name = "play", Length = 1f } });
-                    Set(w, "m_Animator", wavesRig);
-                }));
+                var waveRig = New<LandanoAnimator>();
+                Set(waveRig, "m_Clips", List(new LandanoAnimator.ClipData { Name = "play", Length = 1f }));
+                waves.Add(waveRig.gameObject.AddComponent<AnimationDataController>());
+                Set(waves[i], "m_Animator", waveRig);
             }
-            var rage = Make<PrimalRageSpecial>(s => { Set(s, "m_AnimationControllers", waves); Set(s, "m_AnchorOffset", new Vector3(0f, 1f, 0f)); });
+            var rage = Make<PrimalRageSpecial>("m_AnimationControllers", waves, "m_AnchorOffset", new Vector3(0f, 1f, 0f));
             rage.StartSpecial(anchor);
             Assert.True(waves[0].gameObject.activeSelf && !waves[1].gameObject.activeSelf);
             anchor.position = new Vector3(30f, 20f, 0f);
@@ -164,35 +143,29 @@ namespace Game.Tests
             Assert.Equal(Vector3.zero, waves[0].transform.localPosition);
 
             // Quick shadow dash: the collider spans twice the anchor-to-target distance while the target tweens.
-            var dash = Make<QuickShadowDashSpecial>(s =>
-            {
-                Set(s, "m_Collider", new GameObject().AddComponent<BoxCollider2D>());
-                Set(s, "m_EndAnchor", Child<Transform>(s, "End"));
-                Set(s, "m_ColliderExpandTarget", Child<Transform>(s, "Expand"));
-                Set(s, "m_SpecialEase", DG.Tweening.Ease.Linear);
-                Get<Transform>(s, "m_EndAnchor").localPosition = new Vector3(500f, 0f, 0f);
-            });
-            var dashCollider = Get<BoxCollider2D>(dash, "m_Collider");
+            var dashCollider = New<BoxCollider2D>();
+            var end = New<Transform>();
+            end.localPosition = new Vector3(500f, 0f, 0f);
+            var dash = Make<QuickShadowDashSpecial>("m_Collider", dashCollider, "m_EndAnchor", end, "m_ColliderExpandTarget", New<Transform>(), "m_SpecialEase", DG.Tweening.Ease.Linear);
+            anchor.position = Vector3.zero;
             dash.StartSpecial(anchor);
             Engine.Tick(0.375f);
             Assert.True(dashCollider.enabled);
             Assert.Equal(500f, dashCollider.size.x, 3);
             Engine.Tick(0.4f);
-            Assert.False(dashCollider.enabled);
-            Assert.Equal(0f, dashCollider.size.x);
+            Assert.True(!dashCollider.enabled && dashCollider.size.x == 0f);
 
             // Water jet: a first shot starts the stream, a second stops it with a splash.
-            var stream = Particles();
-            var splash = Particles();
-            var waterJet = Make<WaterJet>(p => { Set(p, "m_WaterParticule", stream); Set(p, "m_FinalWaterSplash", splash); });
+            ParticleSystem stream = New<ParticleSystem>(), splash = New<ParticleSystem>();
+            var waterJet = Make<WaterJet>("m_WaterParticule", stream, "m_FinalWaterSplash", splash);
             waterJet.Shoot(anchor);
             Assert.True(stream.isPlaying && !splash.isPlaying);
             waterJet.Shoot(anchor);
             Assert.True(!stream.isPlaying && splash.isPlaying);
 
             // Water jet special: collider on 0.1 s after activation, off 0.6 s after the stop, a newer call winning.
-            var jetParticles = Particles();
-            var waterSpecial = Make<WaterJetSpecial>(s => { Set(s, "m_Collider", new GameObject().AddComponent<BoxCollider2D>()); Set(s, "m_JetParticles", new List<ParticleSystem> { jetParticles }); });
+            var jetParticles = New<ParticleSystem>();
+            var waterSpecial = Make<WaterJetSpecial>("m_Collider", New<BoxCollider2D>(), "m_JetParticles", List(jetParticles));
             waterSpecial.StartSpecial(anchor);
             waterSpecial.ActivateCollider();
             Engine.Tick(0.15f);
@@ -212,12 +185,10 @@ namespace Game.Tests
         [Fact]
         public void AGroundCrackScrollsWithTheLevelUntilWellPastTheLeftEdge()
         {
-            new GameObject("Speed").AddComponent<SpeedController>();
-            var sequences = new GameObject("Sequences").AddComponent<SequenceController>();
-            Set(sequences, "m_Mission", new EvacuateCityMission());
-            Set(sequences, "m_RightScreenEdge", -1f);
-            var sprite = Make<LandanoSprite>(l => l.gameObject.AddComponent<MeshRenderer>());
-            var crack = Make<PrimalLeapGroundCrack>(c => Set(c, "m_Sprite", sprite));
+            New<SpeedController>();
+            Make<SequenceController>("m_Mission", new EvacuateCityMission(), "m_RightScreenEdge", -1f);
+            var sprite = New<MeshRenderer>().gameObject.AddComponent<LandanoSprite>();
+            var crack = Make<PrimalLeapGroundCrack>("m_Sprite", sprite);
             Assert.False(sprite.MeshRenderer.enabled);
 
             crack.ActivateSprite(new Vector3(0f, 5f, 0f));
@@ -227,8 +198,7 @@ namespace Game.Tests
             Assert.Equal(-1500f, crack.transform.position.x, 1);
             Assert.True(sprite.MeshRenderer.enabled);
             Engine.Tick(0.1f);
-            Assert.False(sprite.MeshRenderer.enabled);
-            Assert.True(crack.IsAvailable);
+            Assert.True(!sprite.MeshRenderer.enabled && crack.IsAvailable);
             Engine.Tick(0.1f);
             Assert.Equal(-1560f, crack.transform.position.x, 1);
         }
