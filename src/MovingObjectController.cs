@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Holds a layer of the backdrop: Init sets each of its pieces moving between the screen edges.
+/// </summary>
+public class MovingObjectController : MonoBehaviour
+{
+    #region members
+    [SerializeField] protected List<BackgroundMovingObject> m_BackgroundMovingObjects = new List<BackgroundMovingObject>();
+    #endregion
+
+    #region methods
+    public virtual void Init(float rightScreenEdge, float leftScreenEdge, float speedMultiplier)
+    {
+        for (int i = 0; i < m_BackgroundMovingObjects.Count; i++)
+        {
+            m_BackgroundMovingObjects[i].Init(rightScreenEdge, leftScreenEdge, speedMultiplier);
+        }
+    }
+    #endregion
+}
