@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -5,6 +6,11 @@ namespace Game.Tests
 {
     public class HudTests : EngineTest
     {
+        private class LevelContext : GamePlayContext
+        {
+            protected override void LoadMission() { }
+        }
+
         // A 1080-high orthographic view centred on the origin: screen pixel = world position + (960, 540).
         private static Camera MakeTouchCamera(bool addToTouchManager)
         {
@@ -72,6 +78,81 @@ namespace Game.Tests
             Touch(4, 0f, 0f, TouchPhase.Began);
 
             Assert.Equal("down fired down cancel down cancel ", log);
+        }
+    
+        private static T MakeState<T>(string id, params CharacterState[] subStates) where T : CharacterState
+        {
+            T state = new GameObject(id).AddComponent<T>();
+            Set(state, "m_StateId", id);
+            Set(state, "m_SubStates", new List<CharacterState>(subStates));
+            return state;
+        }
+
+        private static Lane MakeLane(GameEnums.eLane type, float y)
+        {
+            Lane lane = new GameObject(type.ToString()).AddComponent<Lane>();
+            var anchor = new GameObject("Anchor").transform;
+            anchor.position = new Vector3(0f, y, 0f);
+            Set(lane, "m_LaneType", type);
+            Set(lane, "m_CharacterAnchor", anchor);
+            return lane;
+        }
+
+        [Fact]
+        public void TouchesOnTheHudJumpOnceUntilReleasedAndChangeLane()
+        {
+            MakeTouchCamera(true);
+            new GameObject("Sequences").AddComponent<SequenceController>();
+            Lane top = MakeLane(GameEnums.eLane.TOP, 100f), bottom = MakeLane(GameEnums.eLane.BOTTOM, -100f);
+            CharacterState running = MakeState<CharacterState>("RUNNING"), jumping = MakeState<CharacterState>("JUMPING");
+            var characterGo = new GameObject("Bot");
+            characterGo.SetActive(false);
+            Character character = characterGo.AddComponent<Character>();
+            Set(character, "m_States", new List<CharacterState> { MakeState<CharacterState>("BOT_MODE", running, jumping) });
+            characterGo.SetActive(true);
+            character.PlaceOnLane(top);
+            LevelContext context = new GameObject("Level").AddComponent<LevelContext>();
+            context.enabled = false;
+            Set(context, "m_TopLane", top);
+            Set(context, "m_BottomLane", bottom);
+            Set(context, "m_Characters", new List<Character> { character });
+
+            var uiGo = new GameObject("HUD");
+            uiGo.SetActive(false);
+            InGameUIController ui = uiGo.AddComponent<InGameUIController>();
+            TransformationMotion swipe = MakeButton<TransformationMotion>(0f, 0f);
+            swipe.transform.position = new Vector3(0f, 0f, 10f);
+            swipe.GetComponent<BoxCollider>().size = new Vector3(1920f, 1080f, 1f);
+            Set(ui, "m_ActionButton", MakeButton<UIButton>(800f, -400f));
+            Set(ui, "m_ChangeLaneButton", MakeButton<UIButton>(-800f, -400f));
+            Set(ui, "m_TransformationMotion", swipe);
+            uiGo.SetActive(true);
+            Engine.Tick(0.02f);
+
+            Touch(1, 800f, -400f, TouchPhase.Began);
+            Assert.Equal("JUMPING", character.CurrentState.CurrentSubState.StateId);
+            Engine.Run(50, 0.02f);
+            Touch(2, 800f, -400f, TouchPhase.Began);
+            Assert.Equal("RUNNING", character.CurrentState.CurrentSubState.StateId);
+            Touch(2, 800f, -400f, TouchPhase.Canceled);
+            Touch(1, 800f, -400f, TouchPhase.Ended);
+            Touch(3, 800f, -400f, TouchPhase.Began);
+            Assert.Equal("JUMPING", character.CurrentState.CurrentSubState.StateId);
+            Touch(3, 800f, -400f, TouchPhase.Ended);
+            Engine.Run(50, 0.02f);
+
+            Touch(4, -800f, -400f, TouchPhase.Began);
+            Assert.Same(bottom, character.NextLane);
+            Engine.Run(20, 0.02f);
+            Touch(5, 0f, 0f, TouchPhase.Began);
+            Touch(5, 0f, 150f, TouchPhase.Moved);
+            Touch(5, 0f, 300f, TouchPhase.Moved);
+            Assert.Same(top, character.NextLane);
+            Engine.Run(20, 0.02f);
+
+            TouchManager.Instance.IsHandlingTouches = false;
+            Touch(6, -800f, -400f, TouchPhase.Began);
+            Assert.Same(top, character.NextLane);
         }
     }
 }
