@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using TelraTia.LandanoAnimations;
 using UnityEngine;
 using Xunit;
 
@@ -153,6 +154,97 @@ namespace Game.Tests
             TouchManager.Instance.IsHandlingTouches = false;
             Touch(6, -800f, -400f, TouchPhase.Began);
             Assert.Same(top, character.NextLane);
+        }
+    
+        private static string PlayingClip(LandanoAnimator heart)
+        {
+            object request = Get<object>(heart, "m_Current");
+            return ((LandanoAnimator.ClipData)request.GetType().GetField("Clip").GetValue(request)).Name;
+        }
+
+        [Fact]
+        public void LifePanelShowsAHeartPerTwoLivesFromTheEndAndPopsInOnlyHiddenOnes()
+        {
+            var panelGo = new GameObject("LifePanel");
+            panelGo.SetActive(false);
+            var particle = new GameObject("Particle").AddComponent<ParticleSystem>();
+            var hearts = new List<LandanoAnimator>();
+            for (int i = 0; i < 3; i++)
+            {
+                var heartGo = new GameObject("Heart" + i);
+                heartGo.transform.SetParent(panelGo.transform);
+                heartGo.transform.localPosition = new Vector3(100f * i, 0f, 0f);
+                heartGo.SetActive(false);
+                LandanoAnimator heart = heartGo.AddComponent<LandanoAnimator>();
+                Set(heart, "m_Clips", new List<LandanoAnimator.ClipData> { new LandanoAnimator.ClipData { Name = "FULL", Length = 1f }, new LandanoAnimator.ClipData { Name = "HALF", Length = 1f } });
+                hearts.Add(heart);
+            }
+            LifeUIPanel panel = panelGo.AddComponent<LifeUIPanel>();
+            Set(panel, "m_AddHeartParticle", particle);
+            Set(panel, "m_AnimatedHearts", hearts);
+            panelGo.SetActive(true);
+
+            panel.UpdateLifeCount(5);
+            Assert.Equal(new[] { "HALF", "FULL", "FULL" }, hearts.ConvertAll(PlayingClip));
+            Assert.True(particle.isPlaying);
+            Engine.Run(20, 0.02f);
+            Assert.Equal(new Vector3(0.75f, 0.75f, 0.75f), hearts[2].transform.localScale);
+
+            panel.UpdateLifeCount(4);
+            Assert.False(hearts[0].gameObject.activeSelf);
+            Assert.Equal(hearts[0].transform.position, panel.GetNextEmptyHeartPos());
+            panel.UpdateLifeCount(3);
+            Assert.Equal(new[] { false, true, true }, hearts.ConvertAll(h => h.gameObject.activeSelf));
+            Assert.Equal("HALF", PlayingClip(hearts[1]));
+            Assert.Equal(hearts[1].transform.position, panel.GetNextEmptyHeartPos());
+            panel.UpdateLifeCount(1);
+            Assert.Equal(hearts[2].transform.position, panel.GetNextEmptyHeartPos());
+
+            panel.UpdateLifeCount(6);
+            Assert.Equal(Vector3.zero, hearts[0].transform.localScale);
+            Assert.Equal(new Vector3(0.75f, 0.75f, 0.75f), hearts[2].transform.localScale);
+            Assert.Equal(hearts[0].transform.localPosition, particle.transform.localPosition);
+            Assert.Equal(6, panel.LastLifeCount);
+        }
+
+        [Fact]
+        public void TapHintGrowsIdlesShrinksAndEndsKeepingItsPosition()
+        {
+            var hintGo = new GameObject("TapHint");
+            hintGo.SetActive(false);
+            var hintObject = new GameObject("Hand");
+            hintObject.transform.SetParent(hintGo.transform);
+            hintObject.transform.localScale = new Vector3(2f, 2f, 2f);
+            Animation animation = hintObject.AddComponent<Animation>();
+            TapHint hint = hintGo.AddComponent<TapHint>();
+            Set(hint, "m_HintObject", hintObject);
+            Set(hint, "m_Animation", animation);
+            hintGo.SetActive(true);
+            Assert.False(hintObject.activeSelf);
+
+            hint.StartHint(new Vector3(300f, 200f, 0f));
+            Assert.True(hintObject.activeSelf);
+            Assert.Equal(Vector3.zero, hintObject.transform.localScale);
+            Engine.Run(4, 0.25f);
+            Assert.Equal(new Vector3(2f, 2f, 2f), hintObject.transform.localScale);
+            Assert.True(animation.isPlaying);
+            Engine.Run(4, 0.25f);
+            Engine.Run(2, 0.25f);
+            Assert.True(hintObject.activeSelf);
+            Assert.True(hintObject.transform.localScale.x < 2f);
+            Engine.Run(2, 0.25f);
+            Assert.False(hintObject.activeSelf);
+            Assert.Equal(new Vector3(2f, 2f, 2f), hintObject.transform.localScale);
+
+            hintObject.transform.position = Vector3.zero;
+            hint.StartHint();
+            Assert.Equal(new Vector3(300f, 200f, 0f), hintObject.transform.position);
+            Engine.Run(2, 0.25f);
+            hint.StopHint();
+            Assert.False(hintObject.activeSelf);
+            Engine.Run(20, 0.25f);
+            Assert.False(hintObject.activeSelf);
+            Assert.Equal(new Vector3(2f, 2f, 2f), hintObject.transform.localScale);
         }
     }
 }
