@@ -8,6 +8,7 @@ using UnityEngine;
 public class AudioManager : SingletonComponent<AudioManager>
 {
     #region members
+    protected const string SFX_PATH = "Audio/SFX/";
     protected List<AudioClip> m_PlayingClips = new List<AudioClip>();
     protected List<float> m_ClipEndTimes = new List<float>();
     #endregion
@@ -37,6 +38,21 @@ public class AudioManager : SingletonComponent<AudioManager>
             return;
         }
         PlaySFX(clips[Random.Range(0, clips.Length)]);
+    }
+
+    /// <summary>
+    /// Plays the clip of that name from the SFX folder after delay seconds; a looping clip plays
+    /// on. Nothing is heard, so the volume changes nothing here.
+    /// </summary>
+    public void PlaySFX(string clipName, bool loop, float delay, float volume)
+    {
+        AudioClip clip = Resources.Load<AudioClip>(SFX_PATH + clipName);
+        if (clip == null)
+        {
+            return;
+        }
+        m_PlayingClips.Add(clip);
+        m_ClipEndTimes.Add(loop ? float.MaxValue : Time.time + delay + clip.length);
     }
 
     protected void PlaySFX(AudioClip clip)

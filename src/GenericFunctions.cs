@@ -21,4 +21,12 @@ public static class GenericFunctions
             FindChildByName(child, ref results, name);
         }
     }
+
+    /// <summary>
+    /// Whether the store still locks the item: only a purchase the store reports unlocks it.
+    /// </summary>
+    public static bool IsItemLockedInStore(string itemId)
+    {
+        return !Store.IsPurchased(itemId);
+    }
 }

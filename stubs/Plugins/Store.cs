@@ -11,6 +11,11 @@ public static class Store
         get { return s_Purchased.Count > 0; }
     }
 
+    public static bool IsPurchased(string productId)
+    {
+        return s_Purchased.Contains(productId);
+    }
+
     // Stand-in only: the store reports this product as bought.
     public static void RecordPurchase(string productId)
     {
