@@ -9,7 +9,6 @@ public class AudioManager : SingletonComponent<AudioManager>
 {
     #region members
     protected const string SFX_PATH = "Audio/SFX/";
-
     protected List<AudioClip> m_PlayingClips = new List<AudioClip>();
     protected List<float> m_ClipEndTimes = new List<float>();
 
@@ -65,7 +64,7 @@ public class AudioManager : SingletonComponent<AudioManager>
     /// </summary>
     public void PlayLoopingSFX(string tag, string startClip, string loopClip, string endClip)
     {
-        PlaySFX(LoadSFX(startClip));
+        PlaySFX(startClip, false, 0f, 1f);
         m_LoopingClips[tag] = loopClip;
         m_LoopingEndClips[tag] = endClip;
     }
@@ -78,18 +77,25 @@ public class AudioManager : SingletonComponent<AudioManager>
         string endClip;
         if (!immediate && m_LoopingEndClips.TryGetValue(tag, out endClip))
         {
-            PlaySFX(LoadSFX(endClip));
+            PlaySFX(endClip, false, 0f, 1f);
         }
         m_LoopingClips.Remove(tag);
         m_LoopingEndClips.Remove(tag);
     }
 
     /// <summary>
-    /// The clip of that name under Resources/Audio/SFX, null when there is none.
+    /// Plays the clip of that name from the SFX folder after delay seconds; a looping clip plays
+    /// on. Nothing is heard, so the volume changes nothing here.
     /// </summary>
-    protected AudioClip LoadSFX(string clipName)
+    public void PlaySFX(string clipName, bool loop, float delay, float volume)
     {
-        return Resources.Load<AudioClip>(SFX_PATH + clipName);
+        AudioClip clip = Resources.Load<AudioClip>(SFX_PATH + clipName);
+        if (clip == null)
+        {
+            return;
+        }
+        m_PlayingClips.Add(clip);
+        m_ClipEndTimes.Add(loop ? float.MaxValue : Time.time + delay + clip.length);
     }
 
     protected void PlaySFX(AudioClip clip)
