@@ -13,4 +13,12 @@ public class HardwareManager : SingletonComponent<HardwareManager>
     {
         get { return (float)Mathf.Max(Screen.width, Screen.height) / Mathf.Min(Screen.width, Screen.height); }
     }
+
+    /// <summary>
+    /// Whether the screen is taller than it is wide.
+    /// </summary>
+    public bool IsPortrait()
+    {
+        return Screen.height > Screen.width;
+    }
 }

@@ -5,6 +5,7 @@ using TelraTia.BelnoTra.Styles;
 using TelraTia.LandanoAnimations;
 using TelraTia.LandanoSettings.Views.ViewComponents;
 using TelraTia.RateThisApp;
+using TelraTia.Settings.Configurations;
 using TelraTia.Settings.Views;
 using ResourceAssetLoader;
 using UnityEngine;
@@ -197,21 +198,55 @@ namespace Game.Tests
             Assert.Equal(botPosition, botGo.transform.position);
         }
 
-        [Fact]
-        public void VersionTextShowsTheVersionLabelInTheNeutralColour()
+        private static SettingsHeader Header(BUIText title, FlowButtonEffect home)
         {
+            var go = new GameObject("Header");
+            go.SetActive(false);
+            SettingsHeader header = go.AddComponent<SettingsHeader>();
+            Set(header, "m_TitleText", title);
+            Set(header, "m_HomeButtonFlowEffect", home);
+            go.SetActive(true);
+            return header;
+        }
+
+        [Fact]
+        public void SettingsHeaderAndVersionFollowHardwareStyleAndConfiguration()
+        {
+            BUIText title = new GameObject("Title").AddComponent<BUIText>();
+            FlowButtonEffect home = new GameObject("Home").AddComponent<FlowButtonEffect>();
+            home.Action = "Back";
+            Screen.width = 1080;
+            Screen.height = 1920;
+            SettingsHeader header = Header(title, home);
+            Assert.Equal("SETTINGS_TITLE_LABEL", title.LocalizationKey);
+            Assert.Equal("Settings", title.text);
+            Assert.NotNull(HardwareManager.Instance);
+            Header(title, home);
+            Assert.Equal("SETTINGS_TITLE_LABEL_PORTRAIT", title.LocalizationKey);
+            Screen.width = 1920;
+            Screen.height = 1080;
+            Header(title, home);
+            Assert.Equal("SETTINGS_TITLE_LABEL", title.LocalizationKey);
+
+            header.Configuration = null;
+            Assert.Equal("Back", home.Action);
+            header.Configuration = ScriptableObject.CreateInstance<SettingsConfiguration>();
+            Assert.Equal("Home", home.Action);
+
             AndroidDevice.Register(UTILS, "GetApplicationVersion", args => "1.2.0");
             AndroidDevice.Register(UTILS, "GetApplicationVersionCode", args => "45");
             var go = new GameObject("Version");
             go.SetActive(false);
             BUIText text = go.AddComponent<BUIText>();
-            text.Value = "placeholder";
             SettingsVersionText version = go.AddComponent<SettingsVersionText>();
             Set(version, "m_Text", text);
             go.SetActive(true);
             Assert.Equal("1.2.0 45", text.text);
 
-            version.Style = Style(Color.red, Color.black);
+            BUIStyleResource style = Style(Color.red, Color.black);
+            header.Style = style;
+            version.Style = style;
+            Assert.Equal(Color.red, title.color);
             Assert.Equal(Color.black, text.color);
         }
 
