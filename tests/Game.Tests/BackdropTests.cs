@@ -94,5 +94,33 @@ namespace Game.Tests
             Engine.Tick(0.02f);
             Assert.Equal(1f, animator.CurrentNormalizedTime);
         }
+    
+        [Fact]
+        public void EnergonEmitterDriftsWithTheLevelAndResetsOnlyWithNoLiveParticles()
+        {
+            Resources.Register("Prefabs/Game/EnergonExplosions/SmallEnergonExplosion", Engine.Prefab("SmallEnergonExplosion", go =>
+                Set(go.AddComponent<EnergonParticleEmitter>(), "m_ParticleSystem", go.AddComponent<ParticleSystem>())));
+            SpeedController speed = new GameObject("Speed").AddComponent<SpeedController>();
+            new GameObject("Sequences").AddComponent<SequenceController>();
+            View view = new GameObject("GameView").AddComponent<View>();
+
+            EnergonParticleEmitter emitter = EnergonParticleEmitter.Instance;
+            ParticleSystem particles = emitter.GetComponent<ParticleSystem>();
+            Assert.Same(view.transform, emitter.transform.parent);
+            Engine.Run(10, 0.1f);
+            Assert.Equal(-600f, emitter.transform.position.x, 2);
+            emitter.EmitParticles(new Vector3(5f, 20f, 1f));
+            Assert.Equal(new Vector3(605f, 20f, 1f), particles.LastEmitParams.position);
+            Assert.Equal(25, particles.EmittedCount);
+
+            emitter.transform.position = new Vector3(-29990f, 0f, 0f);
+            Engine.Tick(0.1f);
+            Assert.Equal(-30050f, emitter.transform.position.x, 2);
+            speed.SetSpeedMultiplier(0f, 0f, DG.Tweening.Ease.Linear, true);
+            Engine.Run(60, 0.1f);
+            Assert.Equal(0f, emitter.transform.position.x);
+            emitter.EmitParticles(new Vector3(5f, 20f, 1f));
+            Assert.Equal(5f, particles.LastEmitParams.position.x);
+        }
     }
 }
