@@ -16,6 +16,10 @@ public abstract class GamePlayContext : MonoBehaviour
     [SerializeField] protected Lane m_BottomLane = null;
     [SerializeField] protected List<Character> m_Characters = new List<Character>();
     [SerializeField] protected IntroPanelController m_IntroPanelController = null;
+    /// <summary>
+    /// The backdrop's layers (clouds, far city), set moving between the screen edges by Init.
+    /// </summary>
+    [SerializeField] protected List<MovingObjectController> m_BackgroundControllers = new List<MovingObjectController>();
 
     [SerializeField] protected GamePlayIntroState m_IntroState = null;
     [SerializeField] protected GamePlayState m_PlayState = null;
@@ -113,6 +117,10 @@ public abstract class GamePlayContext : MonoBehaviour
         float leftScreenEdge = MiniGameCameraHandler.Instance.GetCameraEdgeOnMaxZoomOut(MiniGameCameraHandler.eCameraLimit.LEFT, true);
         SequencePoolController.Instance.Init(m_ActiveMission.SequenceDatas.ToArray());
         SequenceController.Instance.Init(m_ActiveMission, rightScreenEdge, leftScreenEdge);
+        for (int i = 0; i < m_BackgroundControllers.Count; i++)
+        {
+            m_BackgroundControllers[i].Init(rightScreenEdge, leftScreenEdge, SequenceController.Instance.SpeedMultiplier);
+        }
 
         for (int i = 0; i < m_Characters.Count; i++)
         {
@@ -155,7 +163,8 @@ public abstract class GamePlayContext : MonoBehaviour
     }
 
     /// <summary>
-    /// The current character leaves and the next one runs in; the shadow follows the new one.
+    /// The current character leaves and the next one runs in; the shadow and the HUD follow the
+    /// new one.
     /// </summary>
     public virtual void ProgressToNextCharacter(Action progressionCompleteCallback)
     {
@@ -167,6 +176,7 @@ public abstract class GamePlayContext : MonoBehaviour
         {
             previous.BotShadowController.Init();
         }
+        GameUI.Instance.SwitchCharacter(CurrentCharacter);
         BringCharacterIn(CurrentCharacter, progressionCompleteCallback);
     }
 

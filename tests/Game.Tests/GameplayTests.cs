@@ -70,8 +70,8 @@ namespace Game.Tests
 
             string log = output.ToString();
             int at = 0;
-            foreach (string line in new[] { "state: INTRO", "character: CHASE", "state: PLAY", "civilians saved: 1", "lives left: 5", "civilians saved: 2",
-                "character: HEATWAVE", "character: BOULDER", "state: OUTRO", "civilians saved: 3", "level complete" })
+            foreach (string line in new[] { "state: INTRO", "character: CHASE", "state: PLAY", "civilians saved: 1", "civilians saved: 2",
+                "character: HEATWAVE", "lives left: 5", "character: BOULDER", "state: OUTRO", "civilians saved: 3", "level complete" })
             {
                 at = log.IndexOf(line, at, StringComparison.Ordinal);
                 Assert.True(at >= 0, line);
