@@ -1,14 +1,22 @@
+using System;
+using TelraTia.BelnoTra;
 using UnityEngine;
 
 /// <summary>
 /// A button on a collider. TouchManager sends it the touches that land on that collider: a press
 /// raises ButtonDownResponse, a release over it ButtonFiredResponse, and a touch that leaves it or
 /// is cancelled ButtonCancelResponse. Its sprite shows m_ButtonDownSpriteName while pressed and
-/// m_ButtonUpSpriteName otherwise.
+/// m_ButtonUpSpriteName otherwise. As an IBUIButton it is Pressed and Selected on a press, Released
+/// on a release over it, and Deselected when the press ends either way, for its button effects.
 /// </summary>
-public class UIButton : MonoBehaviour
+public class UIButton : MonoBehaviour, IBUIButton
 {
     #region Attributes
+
+    public event Action<IBUIButton> Deselected;
+    public event Action<IBUIButton> Pressed;
+    public event Action<IBUIButton> Released;
+    public event Action<IBUIButton> Selected;
 
     public UIButtonResponse ButtonDownResponse;
     public UIButtonResponse ButtonFiredResponse;
@@ -58,6 +66,8 @@ public class UIButton : MonoBehaviour
         {
             ButtonDownResponse();
         }
+        Pressed?.Invoke(this);
+        Selected?.Invoke(this);
     }
 
     public virtual void OnTouchMove(TouchEvent touch)
@@ -75,6 +85,8 @@ public class UIButton : MonoBehaviour
             {
                 ButtonFiredResponse();
             }
+            Released?.Invoke(this);
+            Deselected?.Invoke(this);
         }
     }
 
@@ -89,6 +101,7 @@ public class UIButton : MonoBehaviour
             {
                 ButtonCancelResponse();
             }
+            Deselected?.Invoke(this);
         }
     }
 

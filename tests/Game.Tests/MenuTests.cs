@@ -17,20 +17,6 @@ namespace Game.Tests
     {
         private const string UTILS = "com.NativeUtilities.Utils.Utils";
 
-        /// <summary>A button of the BelnoTra kind, raising its events when told.</summary>
-        private class TestButton : MonoBehaviour, IBUIButton
-        {
-            public event Action<IBUIButton> Deselected;
-            public event Action<IBUIButton> Pressed;
-            public event Action<IBUIButton> Released;
-            public event Action<IBUIButton> Selected;
-
-            public void Select(bool selected)
-            {
-                (selected ? Selected : Deselected)?.Invoke(this);
-            }
-        }
-
         private static BUIStyleResource Style(Color primary, Color neutral)
         {
             BUIStyleResource style = ScriptableObject.CreateInstance<BUIStyleResource>();
@@ -309,10 +295,10 @@ namespace Game.Tests
         {
             var go = new GameObject("Button");
             go.transform.localPosition = new Vector3(10, 20, 3);
-            TestButton button = go.AddComponent<TestButton>();
+            UIButton button = go.AddComponent<UIButton>();
             ShakeButtonEffect shake = go.AddComponent<ShakeButtonEffect>();
 
-            button.Select(true);
+            button.OnTouchDown(new TouchEvent());
             Engine.Run(3, 0.1f);
             Assert.Equal(new Vector3(10, 20, 3), go.transform.localPosition);
 
@@ -324,12 +310,12 @@ namespace Game.Tests
             Assert.Equal(10 + Mathf.Cos(3f) * 2, go.transform.localPosition.x, 4);
             Assert.Equal(3f, go.transform.localPosition.z);
 
-            button.Select(false);
+            button.OnTouchCancel(new TouchEvent());
             Assert.Equal(new Vector3(10, 20, 3), go.transform.localPosition);
             Engine.Tick(0.1f);
             Assert.Equal(new Vector3(10, 20, 3), go.transform.localPosition);
 
-            button.Select(true);
+            button.OnTouchDown(new TouchEvent());
             Engine.Tick(0.1f);
             Assert.Equal(10 + Mathf.Cos(1.5f) * 2, go.transform.localPosition.x, 4);
         }
