@@ -5,6 +5,7 @@ using TelraTia.BelnoTra.Styles;
 using TelraTia.LandanoAnimations;
 using TelraTia.LandanoSettings.Views.ViewComponents;
 using TelraTia.RateThisApp;
+using TelraTia.Settings.Configurations;
 using TelraTia.Settings.Views;
 using ResourceAssetLoader;
 using UnityEngine;
@@ -15,20 +16,6 @@ namespace Game.Tests
     public class MenuTests : EngineTest
     {
         private const string UTILS = "com.NativeUtilities.Utils.Utils";
-
-        /// <summary>A button of the BelnoTra kind, raising its events when told.</summary>
-        private class TestButton : MonoBehaviour, IBUIButton
-        {
-            public event Action<IBUIButton> Deselected;
-            public event Action<IBUIButton> Pressed;
-            public event Action<IBUIButton> Released;
-            public event Action<IBUIButton> Selected;
-
-            public void Select(bool selected)
-            {
-                (selected ? Selected : Deselected)?.Invoke(this);
-            }
-        }
 
         private static BUIStyleResource Style(Color primary, Color neutral)
         {
@@ -197,21 +184,55 @@ namespace Game.Tests
             Assert.Equal(botPosition, botGo.transform.position);
         }
 
-        [Fact]
-        public void VersionTextShowsTheVersionLabelInTheNeutralColour()
+        private static SettingsHeader Header(BUIText title, FlowButtonEffect home)
         {
+            var go = new GameObject("Header");
+            go.SetActive(false);
+            SettingsHeader header = go.AddComponent<SettingsHeader>();
+            Set(header, "m_TitleText", title);
+            Set(header, "m_HomeButtonFlowEffect", home);
+            go.SetActive(true);
+            return header;
+        }
+
+        [Fact]
+        public void SettingsHeaderAndVersionFollowHardwareStyleAndConfiguration()
+        {
+            BUIText title = new GameObject("Title").AddComponent<BUIText>();
+            FlowButtonEffect home = new GameObject("Home").AddComponent<FlowButtonEffect>();
+            home.Action = "Back";
+            Screen.width = 1080;
+            Screen.height = 1920;
+            SettingsHeader header = Header(title, home);
+            Assert.Equal("SETTINGS_TITLE_LABEL", title.LocalizationKey);
+            Assert.Equal("Settings", title.text);
+            Assert.NotNull(HardwareManager.Instance);
+            Header(title, home);
+            Assert.Equal("SETTINGS_TITLE_LABEL_PORTRAIT", title.LocalizationKey);
+            Screen.width = 1920;
+            Screen.height = 1080;
+            Header(title, home);
+            Assert.Equal("SETTINGS_TITLE_LABEL", title.LocalizationKey);
+
+            header.Configuration = null;
+            Assert.Equal("Back", home.Action);
+            header.Configuration = ScriptableObject.CreateInstance<SettingsConfiguration>();
+            Assert.Equal("Home", home.Action);
+
             AndroidDevice.Register(UTILS, "GetApplicationVersion", args => "1.2.0");
             AndroidDevice.Register(UTILS, "GetApplicationVersionCode", args => "45");
             var go = new GameObject("Version");
             go.SetActive(false);
             BUIText text = go.AddComponent<BUIText>();
-            text.Value = "placeholder";
             SettingsVersionText version = go.AddComponent<SettingsVersionText>();
             Set(version, "m_Text", text);
             go.SetActive(true);
             Assert.Equal("1.2.0 45", text.text);
 
-            version.Style = Style(Color.red, Color.black);
+            BUIStyleResource style = Style(Color.red, Color.black);
+            header.Style = style;
+            version.Style = style;
+            Assert.Equal(Color.red, title.color);
             Assert.Equal(Color.black, text.color);
         }
 
@@ -274,10 +295,10 @@ namespace Game.Tests
         {
             var go = new GameObject("Button");
             go.transform.localPosition = new Vector3(10, 20, 3);
-            TestButton button = go.AddComponent<TestButton>();
+            UIButton button = go.AddComponent<UIButton>();
             ShakeButtonEffect shake = go.AddComponent<ShakeButtonEffect>();
 
-            button.Select(true);
+            button.OnTouchDown(new TouchEvent());
             Engine.Run(3, 0.1f);
             Assert.Equal(new Vector3(10, 20, 3), go.transform.localPosition);
 
@@ -289,12 +310,12 @@ namespace Game.Tests
             Assert.Equal(10 + Mathf.Cos(3f) * 2, go.transform.localPosition.x, 4);
             Assert.Equal(3f, go.transform.localPosition.z);
 
-            button.Select(false);
+            button.OnTouchCancel(new TouchEvent());
             Assert.Equal(new Vector3(10, 20, 3), go.transform.localPosition);
             Engine.Tick(0.1f);
             Assert.Equal(new Vector3(10, 20, 3), go.transform.localPosition);
 
-            button.Select(true);
+            button.OnTouchDown(new TouchEvent());
             Engine.Tick(0.1f);
             Assert.Equal(10 + Mathf.Cos(1.5f) * 2, go.transform.localPosition.x, 4);
         }
