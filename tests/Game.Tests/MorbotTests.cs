@@ -180,9 +180,29 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheLeadersShotsLandBeforeTheirHazardsAct()
+        public void TheLeadersChargeAndShotsLandBeforeTheirHazardsAct()
         {
             Context(null, null, null);
+            var view = New<View>();
+            Resources.Register("Audio/SFX/TRR_MB_Charge_START", AudioClip.Create("TRR_MB_Charge_START", 5f));
+            var visual = new GameObject("Visual");
+            var spark = New<ParticleSystem>();
+            var effect = Make<MorbotLeaderChargingEffect>("m_VisualHolder", visual, "m_ParticleContainer", spark.transform, "m_ParticleSystems", List(spark));
+            var leader = New<Transform>();
+            Assert.Same(view.transform, effect.transform.parent);
+            effect.Charge(leader, 1f);
+            effect.Charge(leader, 1f);
+            Assert.Single(Get<List<AudioClip>>(AudioManager.Instance, "m_PlayingClips"));
+            Assert.Equal("TRR_MB_Charge_LOOP", Loops()["MorbotChargingSFX"]);
+            Assert.True(visual.activeSelf && spark.isPlaying && visual.transform.parent == leader);
+            Assert.Equal(new Vector3(0f, -50f, 0f), visual.transform.localPosition);
+            Engine.Run(5, 0.1f);
+            Assert.InRange(visual.transform.localScale.x, 2f, 174f);
+            Engine.Run(6, 0.1f);
+            Assert.Equal(new Vector3(175f, 175f, 1f), visual.transform.localScale);
+            Assert.False(spark.isPlaying);
+            effect.StopCharge();
+            Assert.False(visual.activeSelf || Loops().ContainsKey("MorbotChargingSFX"));
 
             // The road incident's visuals appear when its projectile lands on it.
             var rubble = new GameObject("Rubble");
