@@ -91,7 +91,7 @@ namespace UnityEngine
             if (type == typeof(string)) return node == null ? string.Empty : node.ToString();
             if (node == null)
             {
-                return type.IsValueType ? Activator.CreateInstance(type) : (ElementType(type) != null || type == typeof(string) ? Read(new JsonArray(), type, null) : New(type));
+                return type.IsValueType ? Activator.CreateInstance(type) : (ElementType(type) != null ? Read(new JsonArray(), type, null) : Serialization.New(type));
             }
             if (type.IsEnum) return Enum.ToObject(type, node.GetValue<JsonElement>().GetInt64());
             if (type == typeof(bool)) return node.GetValue<JsonElement>().ValueKind == JsonValueKind.True;
@@ -117,18 +117,9 @@ namespace UnityEngine
                 foreach (object item in items) list.Add(item);
                 return list;
             }
-            object target = current ?? New(type);
+            object target = current ?? Serialization.New(type);
             if (node is JsonObject obj) ReadInto(obj, target);
             return target;
-        }
-
-        // Like Unity, a serializable class without a parameterless constructor is still read:
-        // it is made without running a constructor.
-        private static object New(Type type)
-        {
-            if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
-                return Activator.CreateInstance(type, true);
-            return System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
         }
 
         private static Type ElementType(Type type)
