@@ -18,16 +18,6 @@ namespace Game.Tests
             }));
         }
 
-        private static T AddConfigured<T>(System.Action<T> configure) where T : Component
-        {
-            var go = new GameObject(typeof(T).Name);
-            go.SetActive(false);
-            T component = go.AddComponent<T>();
-            configure(component);
-            go.SetActive(true);
-            return component;
-        }
-
         [Fact]
         public void TheFirstReadBuildsTheManagerWithBothCameras()
         {

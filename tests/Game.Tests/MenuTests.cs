@@ -186,13 +186,7 @@ namespace Game.Tests
 
         private static SettingsHeader Header(BUIText title, FlowButtonEffect home)
         {
-            var go = new GameObject("Header");
-            go.SetActive(false);
-            SettingsHeader header = go.AddComponent<SettingsHeader>();
-            Set(header, "m_TitleText", title);
-            Set(header, "m_HomeButtonFlowEffect", home);
-            go.SetActive(true);
-            return header;
+            return Make<SettingsHeader>("m_TitleText", title, "m_HomeButtonFlowEffect", home);
         }
 
         [Fact]

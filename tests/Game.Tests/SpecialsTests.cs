@@ -15,17 +15,6 @@ namespace Game.Tests
             Resources.Register("Prefabs/Cameras/GUICamera", Engine.Prefab("GUICamera", go => go.AddComponent<Camera>()));
         }
 
-        /// <summary>Adds T to an inactive object, sets the given (field, value) pairs, then wakes it.</summary>
-        protected static T Make<T>(params object[] fields) where T : Component
-        {
-            var go = new GameObject(typeof(T).Name);
-            go.SetActive(false);
-            T component = go.AddComponent<T>();
-            for (int i = 0; i < fields.Length; i += 2) Set(component, (string)fields[i], fields[i + 1]);
-            go.SetActive(true);
-            return component;
-        }
-
         protected static T Child<T>(Component parent, string name) where T : Component
         {
             var child = new GameObject(name);

@@ -34,6 +34,27 @@ namespace Game.Tests
             try { Directory.Delete(TempFolder, true); } catch (IOException) { }
         }
 
+        /// <summary>Adds T to an inactive object, lets configure fill it, then wakes it, the way a
+        /// scene object is set up before its Awake.</summary>
+        protected static T AddConfigured<T>(Action<T> configure) where T : Component
+        {
+            var go = new GameObject(typeof(T).Name);
+            go.SetActive(false);
+            T component = go.AddComponent<T>();
+            configure(component);
+            go.SetActive(true);
+            return component;
+        }
+
+        /// <summary>AddConfigured with the given (field, value) pairs set.</summary>
+        protected static T Make<T>(params object[] fields) where T : Component
+        {
+            return AddConfigured<T>(component =>
+            {
+                for (int i = 0; i < fields.Length; i += 2) Set(component, (string)fields[i], fields[i + 1]);
+            });
+        }
+
         /// <summary>Sets a serialized field the way the inspector would.</summary>
         protected static void Set(object target, string field, object value)
         {
