@@ -187,7 +187,7 @@ namespace DG.Tweening
             return new Tweener(null, duration, () =>
             {
                 float from = getter();
-                return k => setter(k == 1f ? endValue : from + (endValue - from) * k);
+                return k => setter(EaseCurves.Lerp(from, endValue, k));
             });
         }
 
@@ -267,7 +267,7 @@ namespace DG.Tweening
             return new Tweener(target, duration, () =>
             {
                 float from = target.orthographicSize;
-                return k => target.orthographicSize = k == 1f ? endValue : from + (endValue - from) * k;
+                return k => target.orthographicSize = EaseCurves.Lerp(from, endValue, k);
             });
         }
 
@@ -279,7 +279,7 @@ namespace DG.Tweening
                 return k =>
                 {
                     Color color = target.color;
-                    color.a = k == 1f ? endValue : from + (endValue - from) * k;
+                    color.a = EaseCurves.Lerp(from, endValue, k);
                     target.color = color;
                 };
             });
@@ -338,11 +338,15 @@ namespace DG.Tweening
         private const float PI = System.MathF.PI;
         private const float Back = 1.70158f;
 
+        // At k = 1 the end value itself, with no rounding error.
+        public static float Lerp(float a, float b, float k)
+        {
+            return k == 1f ? b : a + (b - a) * k;
+        }
+
         public static Vector3 Lerp(Vector3 a, Vector3 b, float k)
         {
-            if (k == 1f)
-                return b;
-            return new Vector3(a.x + (b.x - a.x) * k, a.y + (b.y - a.y) * k, a.z + (b.z - a.z) * k);
+            return new Vector3(Lerp(a.x, b.x, k), Lerp(a.y, b.y, k), Lerp(a.z, b.z, k));
         }
 
         public static float Evaluate(Ease ease, float t)
