@@ -8,14 +8,22 @@ public static class AdvertisementHelper
     private const string BIRTH_YEAR_KEY = "BIRTHYEAR";
     private const int UNDERAGE_AGE_LIMIT = 13;
 
-    private static bool m_IsUnderage = true;
+    private static bool? m_IsUnderage = null;
 
     /// <summary>
-    /// Whether the player is under the age limit, or has not given an age yet.
+    /// Whether the player is under the age limit, or has not given an age yet. The saved birth
+    /// year is read the first time this is asked.
     /// </summary>
     public static bool IsUnderage
     {
-        get { return m_IsUnderage; }
+        get
+        {
+            if (m_IsUnderage == null)
+            {
+                UpdateUnderageStatus();
+            }
+            return m_IsUnderage.Value;
+        }
     }
 
     /// <summary>
@@ -24,7 +32,7 @@ public static class AdvertisementHelper
     /// </summary>
     public static bool ShouldShowStoreBanner()
     {
-        return m_IsUnderage;
+        return IsUnderage;
     }
 
     /// <summary>

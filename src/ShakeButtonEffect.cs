@@ -29,7 +29,7 @@ public class ShakeButtonEffect : BUIButtonEffect
     private bool m_ShakeEnabled = false;
 
     /// <summary>
-    /// Update stays off after Awake, so the shake runs only once this component is enabled again.
+    /// Update stays off after Awake; the base effect turns it on while the button is selected.
     /// </summary>
     protected override void Awake()
     {

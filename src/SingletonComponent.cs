@@ -25,10 +25,18 @@ public class SingletonComponent<T> : MonoBehaviour where T : Component
     }
 
     /// <summary>
-    /// Tests for the instance without creating one the way Instance would.
+    /// Tests for the instance, finding one the scene holds, without creating one the way Instance
+    /// would.
     /// </summary>
     public static bool IsInstanceNull
     {
-        get { return m_Instance == null; }
+        get
+        {
+            if (m_Instance == null)
+            {
+                m_Instance = FindObjectOfType<T>();
+            }
+            return m_Instance == null;
+        }
     }
 }

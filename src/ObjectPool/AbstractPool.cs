@@ -17,6 +17,7 @@ namespace ObjectPool
 		public AbstractPool(int initialSize)
 		{
 			m_Activator = new DefaultActivator();
+			initialSize = initialSize < 0 ? 0 : initialSize;
 			m_Pool = new List<IPoolable>(initialSize);
 			m_AvailableObjects = new Queue<IPoolable>(initialSize);
 		}

@@ -263,8 +263,9 @@ namespace Game.Tests
         [Fact]
         public void AdRemovalHidesOnceTheStoreBannerShowsOrTheUserPays()
         {
+            // At each new launch the status follows the saved birth year from the first ask.
             SaveManager.Instance.Save("BIRTHYEAR", DateTime.Now.Year - 30);
-            AdvertisementHelper.UpdateUnderageStatus();
+            SetStatic(typeof(AdvertisementHelper), "m_IsUnderage", null);
             var adult = new GameObject("AdRemoval", typeof(AdRemoval));
             Engine.Tick(0.1f);
             Assert.True(adult.activeSelf);
@@ -274,7 +275,7 @@ namespace Game.Tests
 
             Store.Clear();
             SaveManager.Instance.Save("BIRTHYEAR", DateTime.Now.Year - 8);
-            AdvertisementHelper.UpdateUnderageStatus();
+            SetStatic(typeof(AdvertisementHelper), "m_IsUnderage", null);
             Assert.False(new GameObject("AdRemoval", typeof(AdRemoval)).activeSelf);
         }
 

@@ -37,7 +37,7 @@ namespace Game.Tests
         {
             Resources.Register("Localization/Strings", new TextAsset(
                 "{\"EN\": {\"AGEGATE_NUMBERS\": \"Type\", \"AGEGATE_0\": \"zero\", \"AGEGATE_1\": \"one\", \"AGEGATE_2\": \"two\", \"AGEGATE_3\": \"three\", \"AGEGATE_4\": \"four\"}}"));
-            LocalizationManager manager = LocalizationManager.Instance;
+            new GameObject("Localization").AddComponent<LocalizationManager>();
             var challenge = new SequenceChallenge { Length = 6 };
             challenge.Reset();
             string answer = Get<string>(challenge, "m_Answer");

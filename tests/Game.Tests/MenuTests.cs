@@ -200,7 +200,7 @@ namespace Game.Tests
             SettingsHeader header = Header(title, home);
             Assert.Equal("SETTINGS_TITLE_LABEL", title.LocalizationKey);
             Assert.Equal("Settings", title.text);
-            Assert.NotNull(HardwareManager.Instance);
+            new GameObject("Hardware").AddComponent<HardwareManager>();
             Header(title, home);
             Assert.Equal("SETTINGS_TITLE_LABEL_PORTRAIT", title.LocalizationKey);
             Screen.width = 1920;
@@ -290,13 +290,13 @@ namespace Game.Tests
             var go = new GameObject("Button");
             go.transform.localPosition = new Vector3(10, 20, 3);
             UIButton button = go.AddComponent<UIButton>();
-            ShakeButtonEffect shake = go.AddComponent<ShakeButtonEffect>();
+            go.AddComponent<ShakeButtonEffect>();
 
-            button.OnTouchDown(new TouchEvent());
-            Engine.Run(3, 0.1f);
+            Engine.Tick(0.1f);
             Assert.Equal(new Vector3(10, 20, 3), go.transform.localPosition);
 
-            shake.enabled = true;
+            // A press shakes the button from the next frame on.
+            button.OnTouchDown(new TouchEvent());
             Engine.Tick(0.1f);
             Assert.Equal(10 + Mathf.Cos(1.5f) * 2, go.transform.localPosition.x, 4);
             Assert.Equal(20 + Mathf.Sin(1.5f) * 2, go.transform.localPosition.y, 4);

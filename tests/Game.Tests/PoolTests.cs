@@ -42,6 +42,7 @@ namespace Game.Tests
             pool.Destroy();
             Assert.Throws<InvalidOperationException>(() => pool.Aquire());
             Assert.Throws<InvalidOperationException>(() => pool.Recycle(first));
+            Assert.Equal(0, new Pool<Plain>(-4).Size);
         }
 
         [Fact]
@@ -68,6 +69,7 @@ namespace Game.Tests
             pool.Destroy();
             Engine.Tick(0f);
             Assert.True(unit == null);
+            Assert.Equal(0, new Pool<Pooled>(-3, template).Size);
         }
 
         [Fact]

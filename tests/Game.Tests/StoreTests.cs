@@ -29,6 +29,21 @@ namespace Game.Tests
             Assert.Equal("€", bySymbol.CurrencySymbol);
             Assert.Equal("EUR", bySymbol.ISOCurrencySymbol);
 
+            // Only a symbol that ends with U+200F is reversed, on every read.
+            CurrencyInfo francs = new CurrencyInfo(18.25, "CH");
+            Assert.Equal("CHF 18,25", Spaced(francs.DisplayPrice));
+            Assert.Equal("CHF 18,25", Spaced(francs.DisplayPrice));
+            Assert.Equal("249,90 kr", Spaced(new CurrencyInfo(249.9, "SE").DisplayPrice));
+
+            // A symbol's culture takes the prepared format.
+            Assert.Equal("R10,00", new CurrencyInfo(10, "R").DisplayPrice);
+            Assert.Contains("£", new CurrencyInfo(10, "£").DisplayPrice);
+
+            // The penny floor keeps the cents the amount has.
+            Assert.EndsWith("4.35", new CurrencyInfo(4.35, "US").DisplayPrice);
+            Assert.EndsWith("9.95", new CurrencyInfo(9.95, "US").DisplayPrice);
+            Assert.EndsWith("0.29", new CurrencyInfo(0.29, "US").DisplayPrice);
+
             CurrencyInfo unknown = new CurrencyInfo(1, "XX");
             Assert.Equal(string.Empty, unknown.TwoLetterISORegionName);
             Assert.Null(unknown.ISOCurrencySymbol);
@@ -43,7 +58,7 @@ namespace Game.Tests
             NumberFormatInfo format = read;
             Assert.Equal("EUR", read.ISOCurrencySymbol);
             Assert.Equal(",", format.CurrencyDecimalSeparator);
-            Assert.Equal("1,50 €", 1.5.ToString("C", format).Replace('\u00A0', ' ').Replace('\u202F', ' '));
+            Assert.Equal("1,50 €", Spaced(1.5.ToString("C", format)));
         }
 
         [Fact]
@@ -71,6 +86,11 @@ namespace Game.Tests
             Application.platform = RuntimePlatform.IPhonePlayer;
             AmazonIAP.purchase("ignored");
             Assert.Equal(new[] { "purchase sku", "products a,b", "updates True" }, calls);
+        }
+
+        private static string Spaced(string price)
+        {
+            return price.Replace('\u00A0', ' ').Replace('\u202F', ' ');
         }
 
         private static Hashtable Product(string price)

@@ -25,17 +25,20 @@ namespace TelraTia.BelnoTra
 		#region Protected methods
 
 		/// <summary>
-		/// Override point: the base effect does nothing on selection.
+		/// Override point: the base effect turns itself on, so an effect's Update runs while its
+		/// button is selected.
 		/// </summary>
 		protected virtual void OnButtonSelected(IBUIButton button)
 		{
+			enabled = true;
 		}
 
 		/// <summary>
-		/// Override point: the base effect does nothing on deselection.
+		/// Override point: the base effect turns itself off again.
 		/// </summary>
 		protected virtual void OnButtonDeselected(IBUIButton button)
 		{
+			enabled = false;
 		}
 
 		#endregion // Protected methods

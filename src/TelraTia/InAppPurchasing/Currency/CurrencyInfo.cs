@@ -204,7 +204,7 @@ namespace TelraTia.InAppPurchasing.Currency
             // Detect this, remove it, and reverse the currency symbol because a LRM will break your RTL currency symbol 
             // See: http://www.thepunctuationguide.com/left-to-right-mark-\u200f.html
             string leftToRightMark = String.Format("{0}", UnicodeChars.LEFT_TO_RIGHT_MARK);
-            if (currencySymbol.EndsWith(leftToRightMark))
+            if (currencySymbol.EndsWith(leftToRightMark, StringComparison.Ordinal))
             {
                 currencySymbol = currencySymbol.Trim(UnicodeChars.LEFT_TO_RIGHT_MARK);
 
@@ -215,7 +215,7 @@ namespace TelraTia.InAppPurchasing.Currency
             cultureInfo.NumberFormat.CurrencySymbol = currencySymbol;
 
             // Floor the amount to preserve the penny
-            var flooredAmount = System.Math.Floor(amount * 100) / 100;
+            var flooredAmount = System.Math.Floor((decimal)amount * 100) / 100;
             return String.Format(cultureInfo, "{0:C}", flooredAmount);
         }
 
@@ -340,7 +340,7 @@ namespace TelraTia.InAppPurchasing.Currency
                             var regionInfo = new RegionInfo(cultures[i].Name);
                             if (regionInfo.CurrencySymbol.Equals(regionName))
                             {
-                                cultureInfo = cultures[i];
+                                cultureInfo = new CultureInfo(cultures[i].Name);
                                 break;
                             }
                         }
