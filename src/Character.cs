@@ -152,15 +152,16 @@ public class Character : MonoBehaviour
         m_LivesLeft--;
         m_IsInvincible = true;
         m_InvincibilityTimer.Start();
+        GameUI.Instance.UpdateMission(0f, m_LivesLeft, null);
     }
 
     /// <summary>
     /// Moves to the other lane; the obstacles of that lane can hit the character from the start
-    /// of the move.
+    /// of the move. Not while jumping: the jump lands where it took off.
     /// </summary>
     public void OnChangeLane()
     {
-        if (m_CurrentLane != m_NextLane)
+        if (m_CurrentLane != m_NextLane || m_CurrentState.CurrentSubState.StateId == eCharacterSubStateId.JUMPING)
         {
             return;
         }
@@ -169,8 +170,7 @@ public class Character : MonoBehaviour
         m_NextLane = GamePlayContext.Instance.GetLane(laneType);
         SequenceController.Instance.OnCharacterChangedLane(laneType);
 
-        Vector3 position = transform.position;
-        transform.DOMove(new Vector3(position.x, m_NextLane.CharacterAnchor.position.y, position.z), m_LaneChangeDuration).SetEase(Ease.OutQuad).OnComplete(
+        transform.DOMoveY(m_NextLane.CharacterAnchor.position.y, m_LaneChangeDuration).SetEase(Ease.OutQuad).OnComplete(
             () =>
             {
                 m_CurrentLane = m_NextLane;

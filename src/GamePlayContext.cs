@@ -4,10 +4,11 @@ using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
-/// The level's scene singleton. Init loads the mission, sets the sequence pools and the sequence
-/// controller going and runs the states in turn: intro, play, outro. It holds the two lanes and
-/// the level's characters, one playing at a time; each accomplished objective brings the next
-/// character, and after the last one the outro ends the level.
+/// The level's scene singleton. Init loads the mission, keeps the sequences of the difficulty
+/// ProgressionTracker gives for this attempt, sets the sequence pools and the sequence controller
+/// going and runs the states in turn: intro, play, outro. It holds the two lanes and the level's
+/// characters, one playing at a time; each accomplished objective brings the next character, and
+/// after the last one the outro ends the level.
 /// </summary>
 public abstract class GamePlayContext : MonoBehaviour
 {
@@ -17,7 +18,8 @@ public abstract class GamePlayContext : MonoBehaviour
     [SerializeField] protected List<Character> m_Characters = new List<Character>();
     [SerializeField] protected IntroPanelController m_IntroPanelController = null;
     /// <summary>
-    /// The backdrop's layers (clouds, far city), set moving between the screen edges by Init.
+    /// The backdrop's layers (clouds, far city), set moving between the screen edges by Init, at
+    /// the level's speed multiplier.
     /// </summary>
     [SerializeField] protected List<MovingObjectController> m_BackgroundControllers = new List<MovingObjectController>();
 
@@ -77,11 +79,6 @@ public abstract class GamePlayContext : MonoBehaviour
         get { return m_CurrentCharacterIndex < m_Characters.Count ? m_Characters[m_CurrentCharacterIndex] : null; }
     }
 
-    public Lane CurrentLane
-    {
-        get { return CurrentCharacter.CurrentLane; }
-    }
-
     public GameEnums.eLevel CurrentLevel
     {
         get { return DisasterManager.Instance.CurrentLevelData.CityType; }
@@ -101,6 +98,11 @@ public abstract class GamePlayContext : MonoBehaviour
 
     protected virtual void Update()
     {
+        for (int i = 0; i < m_BackgroundControllers.Count; i++)
+        {
+            m_BackgroundControllers[i].SpeedMultiplier = SequenceController.Instance.SpeedMultiplier;
+        }
+
         if (m_CurrentState == m_IntroState && m_IntroState.IsDone)
         {
             ChangeState(m_PlayState);
@@ -112,6 +114,9 @@ public abstract class GamePlayContext : MonoBehaviour
     public virtual void Init()
     {
         LoadMission();
+        CurrentLevelData levelData = DisasterManager.Instance.CurrentLevelData;
+        ProgressionTracker.TrackAttempt(levelData.CityType, levelData.CurrentMissionIndex);
+        m_ActiveMission.SetDifficulty(ProgressionTracker.GetDifficulty(levelData.CityType, levelData.CurrentMissionIndex));
 
         float rightScreenEdge = MiniGameCameraHandler.Instance.GetCameraEdgeOnMaxZoomOut(MiniGameCameraHandler.eCameraLimit.RIGHT, true);
         float leftScreenEdge = MiniGameCameraHandler.Instance.GetCameraEdgeOnMaxZoomOut(MiniGameCameraHandler.eCameraLimit.LEFT, true);
@@ -146,7 +151,8 @@ public abstract class GamePlayContext : MonoBehaviour
 
     /// <summary>
     /// Shows the character on the current lane (the top one at first) and runs it in from the
-    /// left to its lane's anchor; onArrived runs once it is there.
+    /// left to its lane's anchor; onArrived runs once it is there. The run in moves it along x
+    /// only, so a lane change on the way keeps its height.
     /// </summary>
     public void BringCharacterIn(Character character, Action onArrived)
     {
@@ -155,7 +161,7 @@ public abstract class GamePlayContext : MonoBehaviour
         character.transform.position = new Vector3(anchor.x - m_CharacterEntryDistance, anchor.y, anchor.z);
         character.gameObject.SetActive(true);
         character.PlaceOnLane(lane);
-        character.transform.DOMove(anchor, m_CharacterEntryDuration).SetEase(Ease.OutQuad).OnComplete(
+        character.transform.DOMoveX(anchor.x, m_CharacterEntryDuration).SetEase(Ease.OutQuad).OnComplete(
             () =>
             {
                 onArrived.SafeInvoke();

@@ -36,12 +36,6 @@ public class GamePlayContextEvacuateCity : GamePlayContext
 
             m_CivilianSavedCounter++;
             GameUI.Instance.UpdateMission(0f, CurrentCharacter.LivesLeft, civilianContext);
-            // The check is >= so the objective still completes if the counter skips past the
-            // target.
-            if (m_CivilianSavedCounter >= CIVILIAN_TO_SAVE_COUNT) {
-                OnCharacterObjectiveAccomplished();
-            }
-
             // Special events are blocked once only one save is left. With 3 to save, this happens
             // after the 2nd save.
             if (m_CivilianSavedCounter == CIVILIAN_TO_SAVE_COUNT - 1) {
@@ -60,6 +54,13 @@ public class GamePlayContextEvacuateCity : GamePlayContext
                 } else if (m_CivilianSavedCounter == 1) {
                     VOController.PlayVoiceOver(VoiceOverDataUtils.GetBotCivilianVO(GamePlayContext.Instance.CurrentCharacter.CharacterId));
                 }
+            }
+
+            // Checked last, so the line and the special events above are the saving character's.
+            // The check is >= so the objective still completes if the counter skips past the
+            // target.
+            if (m_CivilianSavedCounter >= CIVILIAN_TO_SAVE_COUNT) {
+                OnCharacterObjectiveAccomplished();
             }
         }
     }

@@ -2,7 +2,8 @@ using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
-/// The run itself: speeds back up and plays the mission's sequences.
+/// The run itself: speeds back up, shows the robot controls, the panels and the touch controller,
+/// and plays the mission's sequences.
 /// </summary>
 public class GamePlayState : GamePlayBaseState
 {
@@ -22,6 +23,10 @@ public class GamePlayState : GamePlayBaseState
     {
         base.OnBegin();
         SpeedController.Instance.SetSpeedMultiplier(GameConstants.BOT_SPEED, m_SpeedUpDuration, Ease.InOutQuad, false);
+        GameUI.Instance.ShowRobotUI(true);
+        GameUI.Instance.ShowPanel(GameEnums.eGameUIPanel.MISSION_PANEL);
+        GameUI.Instance.ShowPanel(GameEnums.eGameUIPanel.LIFE_PANEL);
+        GameUI.Instance.TouchController.gameObject.SetActive(true);
         SequenceController.Instance.PlayGamePlaySequences();
     }
     #endregion

@@ -226,7 +226,7 @@ public class Incident : MovingObject
 
         if (m_Collider != null)
         {
-            m_Collider.enabled = (GamePlayContext.Instance.CurrentLane == m_Lane);
+            m_Collider.enabled = (GamePlayContext.Instance.GetCurrentOrNextLane() == m_Lane);
         }
     }
 

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// A level's sequences as loaded by MissionLoader. The sequence controller asks it for the next
-/// sequence to play.
+/// A level's sequences as loaded by MissionLoader, kept to those of the level's difficulty. The
+/// sequence controller asks it for the next sequence to play.
 /// </summary>
 public class Mission
 {
@@ -22,6 +22,18 @@ public class Mission
     public virtual void SetSequenceData(List<SequenceData> sequenceDatas)
     {
         m_SequenceDatas = sequenceDatas;
+    }
+
+    /// <summary>
+    /// Keeps the sequences of that difficulty, or all of them when none is of it.
+    /// </summary>
+    public void SetDifficulty(GameEnums.eDifficulty difficulty)
+    {
+        List<SequenceData> sequenceDatas = m_SequenceDatas.FindAll(sequenceData => sequenceData.Difficulty == difficulty);
+        if (sequenceDatas.Count > 0)
+        {
+            SetSequenceData(sequenceDatas);
+        }
     }
 
     /// <summary>

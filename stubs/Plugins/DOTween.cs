@@ -1,7 +1,7 @@
 // Stand-in for DOTween (namespace DG.Tweening). Written from the callers in this project and the
 // semantics listed in shared/gaps/ENGINE.md section 2, not from the library's source. Only the
 // members the game calls: DOTween.Sequence, DOTween.To, Sequence.Append, the DOScale/DOMove/
-// DOLocalMove/DOFade/DOOrthoSize shortcuts, SetEase/OnComplete/OnUpdate/OnKill and Kill.
+// DOMoveX/DOMoveY/DOLocalMove/DOFade/DOOrthoSize shortcuts, SetEase/OnComplete/OnUpdate/OnKill and Kill.
 //
 // Tweens auto-play: each starts from its target's value at its first update, advances by
 // Time.deltaTime once per frame (driven by a hidden "[DOTween]" GameObject), fires OnUpdate on
@@ -250,6 +250,26 @@ namespace DG.Tweening
             {
                 Vector3 from = target.position;
                 return k => target.position = EaseCurves.Lerp(from, endValue, k);
+            });
+        }
+
+        // The X and Y shortcuts tween one axis of the world position and leave the others as they are.
+        public static Tweener DOMoveX(this Transform target, float endValue, float duration)
+        {
+            return DOMoveAxis(target, duration, () => target.position.x, (position, x) => { position.x = x; return position; }, endValue);
+        }
+
+        public static Tweener DOMoveY(this Transform target, float endValue, float duration)
+        {
+            return DOMoveAxis(target, duration, () => target.position.y, (position, y) => { position.y = y; return position; }, endValue);
+        }
+
+        private static Tweener DOMoveAxis(Transform target, float duration, System.Func<float> axis, System.Func<Vector3, float, Vector3> with, float endValue)
+        {
+            return new Tweener(target, duration, () =>
+            {
+                float from = axis();
+                return k => target.position = with(target.position, EaseCurves.Lerp(from, endValue, k));
             });
         }
 

@@ -22,9 +22,13 @@ namespace Game.Tests
             }
         }
 
+        private readonly LevelAttemptTracker m_Attempts = new LevelAttemptTracker();
+
         public GameplayTests()
         {
             DOTween.KillAll();
+            ProgressionTracker.ResetLevelDifficultyProgression();
+            SetStatic(typeof(ProgressionTracker), "m_LevelAttemptTracker", m_Attempts);
         }
 
         private static GamePlayContextEvacuateCity Level(params Character[] characters)
@@ -46,6 +50,34 @@ namespace Game.Tests
             Assert.True(done());
         }
 
+        /// <summary>A tap on the start's HUD, whose camera shows screen pixel = world position + (960, 540).</summary>
+        private static void Tap(float worldX, float worldY)
+        {
+            foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
+            {
+                Engine.Touch(1, new Vector2(worldX + 960f, worldY + 540f), phase);
+                Engine.Tick(F);
+            }
+        }
+
+        private static void TapLane() { Tap(-800f, -400f); }
+
+        private static string Logged(Action play)
+        {
+            var output = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                play();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return output.ToString();
+        }
+
         private static CivilianContext Civilian(UnitData unitData)
         {
             var civilian = new GameObject("Civilian").AddComponent<CivilianContext>();
@@ -56,19 +88,7 @@ namespace Game.Tests
         [Fact]
         public void TheStartPlaysTheLevelToItsEnd()
         {
-            var output = new StringWriter();
-            TextWriter console = Console.Out;
-            Console.SetOut(output);
-            try
-            {
-                Assert.Equal(0, Program.Main());
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-
-            string log = output.ToString();
+            string log = Logged(() => Assert.Equal(0, Program.Main()));
             int at = 0;
             foreach (string line in new[] { "state: INTRO", "character: CHASE", "state: PLAY", "civilians saved: 1", "civilians saved: 2",
                 "character: HEATWAVE", "lives left: 5", "character: BOULDER", "state: OUTRO", "civilians saved: 3", "level complete" })
@@ -77,6 +97,7 @@ namespace Game.Tests
                 Assert.True(at >= 0, line);
             }
             Assert.DoesNotContain("Error", log);
+            Assert.Matches(@"lives left: 5\r?\n\[[ \d.]+s\] lives on the HUD: 5", log);
         }
 
         [Fact]
@@ -133,7 +154,10 @@ namespace Game.Tests
             Assert.Equal(2, context.CivilianSavedCount);
             Assert.False(Get<bool>(context, "m_IsSpecialEventAutorized"));
 
+            // The third save's line is the saving bot's.
+            Engine.Tick(F);
             context.OnCivilianSaved(civilian(2));
+            Assert.Equal("CIV_CHASE_RANDOM", VOController.CurrentVoiceOverId);
             Assert.Equal(GameEnums.eCharacters.BOULDER, context.CurrentCharacter.CharacterId);
             Assert.Equal(0, context.CivilianSavedCount);
             Assert.Equal(civilianSequences, live);
@@ -148,6 +172,24 @@ namespace Game.Tests
 
             context.OnCivilianSaved(civilian(2));
             Assert.Equal(eGamePlayStateID.OUTRO, context.CurrentState.StateId);
+        }
+
+        [Fact]
+        public void TheLevelDrawsTheSequencesOfItsTrackedDifficulty()
+        {
+            Level(Bot(GameEnums.eCharacters.CHASE));
+            DisasterManager.Instance.CurrentLevelData = new CurrentLevelData(GameEnums.eLevel.GRIFFIN_ROCK, 1, GameEnums.eGameType.EVACUATE_CITY,
+                new List<GameEnums.eCharacters>(), new List<GameEnums.ePlayStateType>());
+            Engine.Tick(F);
+            List<SequenceData> sequences = GamePlayContext.Instance.ActiveMission.SequenceDatas;
+            Assert.Equal(new[] { "TopRescue", "BottomRescue" }, sequences.ConvertAll(sequence => sequence.Name));
+            Assert.Equal(new[] { 1, 1 }, new[] { m_Attempts.Mission, m_Attempts.AttemptCount });
+
+            // Mission 0 is VERY_EASY, which no sequence is: the mission keeps them all.
+            Engine.Reset();
+            Level(Bot(GameEnums.eCharacters.CHASE));
+            Engine.Tick(F);
+            Assert.Equal(5, GamePlayContext.Instance.ActiveMission.SequenceDatas.Count);
         }
 
         [Fact]
@@ -170,13 +212,74 @@ namespace Game.Tests
             Assert.True(panels[0].activeSelf);
             Assert.False(panels[1].activeSelf);
             Assert.False(context.CurrentCharacter.gameObject.activeSelf);
+            var city = UnityEngine.Object.FindObjectOfType<FarCityController>().transform.GetChild(0).GetComponent<BackgroundMovingObject>();
+            float cityX = city.transform.position.x;
 
             RunUntil(() => Get<List<GameObject>>(context.IntroPanelController, "m_Panels").Count == 0);
+            // The backdrop moves at the level's multiplier: still while the intro stops the run.
+            Assert.Equal(cityX, city.transform.position.x);
             Assert.All(units, unit => Assert.True(unit.IsAvailable));
             Assert.Empty(Get<List<IntroUnitData>>(intro, "m_IntroUnitDatas"));
             Assert.True(context.CurrentCharacter.gameObject.activeSelf);
             Assert.Equal(eGamePlayStateID.INTRO, context.CurrentState.StateId);
             RunUntil(() => context.CurrentState.StateId == eGamePlayStateID.PLAY);
+            Engine.Run(30, F);
+            // Then it speeds up with the run, a frame behind.
+            Assert.InRange(city.SpeedMultiplier, 0.1f, 0.9f);
+        }
+
+        [Fact]
+        public void TapsDoNothingBeforePlayAndLaneChangesEndOnTheLane()
+        {
+            Character chase = Bot(GameEnums.eCharacters.CHASE), boulder = Bot(GameEnums.eCharacters.BOULDER);
+            GamePlayContextEvacuateCity context = Level(chase, boulder);
+            Lane top = context.GetLane(GameEnums.eLane.TOP), bottom = context.GetLane(GameEnums.eLane.BOTTOM);
+
+            // The controls show when play begins; a tap in the intro does nothing.
+            Engine.Tick(F);
+            Assert.DoesNotContain("Error", Logged(TapLane));
+            Assert.False(GameUI.Instance.TouchController.gameObject.activeInHierarchy);
+            RunUntil(() => context.CurrentState.StateId == eGamePlayStateID.PLAY);
+            Assert.True(GameUI.Instance.TouchController.gameObject.activeInHierarchy);
+
+            // A lane tap during a jump: the bot lands where it took off, on its lane.
+            Tap(800f, -400f);
+            TapLane();
+            Engine.Run(60, F);
+            Assert.Same(top, chase.NextLane);
+            Assert.Same(top, chase.CurrentLane);
+            Assert.Equal(0f, chase.transform.position.y);
+
+            // A lane tap while the next bot runs in: it arrives on the lane it moved to.
+            context.ProgressToNextCharacter(null);
+            Engine.Tick(F);
+            TapLane();
+            Engine.Run(60, F);
+            Assert.Same(bottom, boulder.CurrentLane);
+            Assert.Equal(new Vector3(-500f, -310f, 0f), boulder.transform.position);
+        }
+
+        [Fact]
+        public void AHitShowsOnTheHudAndTheLaneMovedToCanHitAtOnce()
+        {
+            Character chase = Bot(GameEnums.eCharacters.CHASE);
+            GamePlayContextEvacuateCity context = Level(chase);
+            Engine.Tick(F);
+            RunUntil(() => context.CurrentState.StateId == eGamePlayStateID.PLAY);
+            Func<GameEnums.eLane, Incident> send = lane =>
+            {
+                Incident incident = SequencePoolController.Instance.GetNextAvailableObstacles(lane, GameEnums.eObstacleHeight.LOW).Incidents[0];
+                incident.Init(1244f, -1244f, 1f, true, lane);
+                return incident;
+            };
+
+            send(GameEnums.eLane.TOP).transform.position = chase.transform.position;
+            Engine.Tick(F);
+            Assert.Equal(5, chase.LivesLeft);
+            Assert.Equal(5, GameUI.Instance.GetComponentInChildren<LifeUIPanel>().LastLifeCount);
+
+            TapLane();
+            Assert.True(Get<Collider2D>(send(GameEnums.eLane.BOTTOM), "m_Collider").enabled);
         }
 
         [Fact]
