@@ -38,11 +38,11 @@ namespace Game.Tests
             return Get<Dictionary<string, string>>(AudioManager.Instance, "m_LoopingClips");
         }
 
-        private CatchBaddiesContext Context(GamePlayIntroState intro, DisasterMachineController machine, MorbotGroupController group)
+        private T Context<T>(GamePlayIntroState intro, DisasterMachineController machine, MorbotGroupController group) where T : DisasterMachineContext
         {
             New<SpeedController>();
             New<SequenceController>();
-            return Make<CatchBaddiesContext>("m_PlayState", New<GamePlayState>(), "m_TopLane", m_TopLane, "m_Characters", List(m_Character),
+            return Make<T>("m_PlayState", New<GamePlayState>(), "m_TopLane", m_TopLane, "m_Characters", List(m_Character),
                 "m_IntroState", intro, "m_DisasterMachineController", machine, "m_MorbotGroupController", group);
         }
 
@@ -121,8 +121,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheCatchBaddiesIntroRunsItsTimelineOnceTheMorbotsAreLoaded()
+        public void TheMorbotKingLevelRunsItsIntroTimelineOnceTheMorbotsAreLoaded()
         {
+            Program.RegisterPrefabs();
+            New<MiniGameCameraHandler>();
+            New<SequencePoolController>();
             foreach (string name in new[] { "Leader", "Grunt" })
             {
                 Resources.Register("Morbots/" + name, Engine.Prefab(name, go =>
@@ -138,8 +141,7 @@ namespace Game.Tests
             portal.transform.position = new Vector3(-300f, 100f, 0f);
             portal.SetActive(false);
             var intro = Make<DisasterMachineIntroState>("m_CharacterPortal", portal);
-            CatchBaddiesContext context = Context(intro, machine, group);
-            m_Character.gameObject.SetActive(false);
+            GamePlayContextMorbotKing context = Context<GamePlayContextMorbotKing>(intro, machine, group);
 
             // Out of the tutorial with a Morbot leader to play, the machine is pre-activated and hidden.
             Engine.Tick(0.05f);
@@ -167,6 +169,7 @@ namespace Game.Tests
             Assert.True(intro.IsDone && !portal.activeSelf);
             Engine.Tick(0.05f);
             Assert.Equal(eGamePlayStateID.PLAY, context.CurrentState.StateId);
+            Assert.Equal("MorbotChase", context.ActiveMission.SequenceDatas[0].Name);
         }
 
         [Fact]
@@ -174,7 +177,7 @@ namespace Game.Tests
         {
             Level(7, GameEnums.eGameType.FTUX);
             DisasterMachineController machine = Machine(new Material((Shader)null));
-            Context(Make<DisasterMachineIntroState>("m_CharacterPortal", new GameObject()), machine, New<MorbotGroupController>());
+            Context<CatchBaddiesContext>(Make<DisasterMachineIntroState>("m_CharacterPortal", new GameObject()), machine, New<MorbotGroupController>());
             Engine.Tick(0.05f);
             Assert.Equal(new Vector3(0f, 10f, 0f), machine.transform.position);
         }
@@ -182,7 +185,7 @@ namespace Game.Tests
         [Fact]
         public void TheLeadersChargeAndShotsLandBeforeTheirHazardsAct()
         {
-            Context(null, null, null);
+            Context<CatchBaddiesContext>(null, null, null);
             var view = New<View>();
             Resources.Register("Audio/SFX/TRR_MB_Charge_START", AudioClip.Create("TRR_MB_Charge_START", 5f));
             var visual = new GameObject("Visual");
