@@ -119,8 +119,7 @@ namespace Game.Tests
             container.transform.SetParent(go.transform);
             var glow = new GameObject("Glow");
             glow.transform.SetParent(go.transform);
-            GlowHint hint = new GameObject("Hint").AddComponent<GlowHint>();
-            Set(hint, "m_GlowObject", glow);
+            GlowHint hint = Make<GlowHint>("m_GlowObject", glow);
             LandanoSprite missionBase = Sprite("Base", go.transform, atlas);
             LandanoSprite icon = Sprite("Icon", go.transform, atlas);
             LandanoSprite iconOff = Sprite("IconOff", go.transform, atlas);

@@ -42,6 +42,7 @@ namespace Game.Tests
         {
             New<SpeedController>();
             New<SequenceController>();
+            Make<GameUI>("m_RobotUI", new GameObject("RobotUI"), "m_TouchController", New<InGameUIController>());
             return Make<T>("m_PlayState", New<GamePlayState>(), "m_TopLane", m_TopLane, "m_Characters", List(m_Character),
                 "m_IntroState", intro, "m_DisasterMachineController", machine, "m_MorbotGroupController", group);
         }
