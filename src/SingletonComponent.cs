@@ -11,14 +11,10 @@ public class SingletonComponent<T> : MonoBehaviour where T : Component
     {
         get
         {
-            if (m_Instance == null)
+            if (IsInstanceNull)
             {
-                m_Instance = FindObjectOfType<T>();
-                if (m_Instance == null)
-                {
-                    GameObject go = new GameObject(typeof(T).Name);
-                    m_Instance = go.AddComponent<T>();
-                }
+                GameObject go = new GameObject(typeof(T).Name);
+                m_Instance = go.AddComponent<T>();
             }
             return m_Instance;
         }
