@@ -157,7 +157,7 @@ public class Character : MonoBehaviour
 
     /// <summary>
     /// Moves to the other lane; the obstacles of that lane can hit the character from the start
-    /// of the move. Not while jumping: the jump lands where it took off.
+    /// of the move. Not while jumping: the jump lands at the height it took off from.
     /// </summary>
     public void OnChangeLane()
     {
@@ -197,10 +197,10 @@ public class Character : MonoBehaviour
         {
             special.StartSpecial(CharacterAnchors.SpecialPowerAnchor);
         }
-        Vector3 ground = transform.position;
+        float ground = transform.position.y;
         Sequence jump = DOTween.Sequence();
-        jump.Append(transform.DOMove(ground + new Vector3(0f, m_JumpHeight, 0f), m_JumpDuration / 2f).SetEase(Ease.OutQuad));
-        jump.Append(transform.DOMove(ground, m_JumpDuration / 2f).SetEase(Ease.InQuad));
+        jump.Append(transform.DOMoveY(ground + m_JumpHeight, m_JumpDuration / 2f).SetEase(Ease.OutQuad));
+        jump.Append(transform.DOMoveY(ground, m_JumpDuration / 2f).SetEase(Ease.InQuad));
         jump.OnComplete(
             () =>
             {

@@ -25,9 +25,7 @@ public class GamePlayOutroState : GamePlayBaseState
         base.OnBegin();
         SpeedController.Instance.SetSpeedMultiplier(0f, m_PortalInDuration, Ease.InOutQuad, false);
 
-        Transform character = GamePlayContext.CurrentCharacter.transform;
-        Vector3 portal = new Vector3(m_PortalAnchor.position.x, character.position.y, character.position.z);
-        character.DOMove(portal, m_PortalInDuration).SetEase(Ease.InQuad).OnComplete(OnPortalInDone);
+        GamePlayContext.CurrentCharacter.transform.DOMoveX(m_PortalAnchor.position.x, m_PortalInDuration).SetEase(Ease.InQuad).OnComplete(OnPortalInDone);
     }
 
     protected virtual void OnPortalInDone()

@@ -260,6 +260,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AJumpAndTheOutroMoveOneAxisSoTheBotEndsOnItsLane()
+        {
+            Character chase = Bot(GameEnums.eCharacters.CHASE), heatwave = Bot(GameEnums.eCharacters.HEATWAVE);
+            GamePlayContextEvacuateCity context = Level(chase, heatwave);
+            Engine.Tick(F);
+            RunUntil(() => context.CurrentState.StateId == eGamePlayStateID.PLAY);
+
+            // A jump tapped 0.6 s into the next bot's run-in.
+            context.ProgressToNextCharacter(null);
+            Engine.Run(36, F);
+            Tap(800f, -400f);
+            Engine.Run(60, F);
+            Assert.Equal(new Vector3(-500f, 0f, 0f), heatwave.transform.position);
+
+            // The last save comes mid-jump: the jump lands on the lane as the bot runs in.
+            Tap(800f, -400f);
+            UnitData saved = Get<List<SequenceData>>(context.ActiveMission, "m_CivilianSequences")[0].UnitDatas.Find(u => u.ContainsCivilian);
+            for (int i = 0; i < 3; i++) context.OnCivilianSaved(Civilian(saved));
+            Assert.Equal(eGamePlayStateID.OUTRO, context.CurrentState.StateId);
+            RunUntil(() => !heatwave.gameObject.activeSelf);
+            Assert.Equal(new Vector3(1400f, 0f, 0f), heatwave.transform.position);
+        }
+
+        [Fact]
         public void AHitShowsOnTheHudAndTheLaneMovedToCanHitAtOnce()
         {
             Character chase = Bot(GameEnums.eCharacters.CHASE);
