@@ -33,7 +33,7 @@ public class AnimatedBackground : MonoBehaviour
 				// frame.
 				m_Animator.Play(ANIMATION_NAME, -1, current);
 				
-				if(current > 0.6f && current < 0.4f)
+				if(current > 0.4f && current < 0.6f)
 				{
 					Vector3 localPosition = transform.localPosition;
 					localPosition.z = 0.01f;

@@ -125,6 +125,7 @@ public class DisasterMachineController : MonoBehaviour
     void OnDestroy() {
         m_OnMachineActivated = null;
         m_OnLanded = null;
+        Destroy(m_BeamMaterial);
     }
 
     /// <summary>
@@ -143,8 +144,9 @@ public class DisasterMachineController : MonoBehaviour
         }
 
         // A private copy lets a recolour affect only this machine's beam and not the shared
-        // material.
-        m_BeamMaterial = new Material(m_BeamRenderer.material);
+        // material; the copy of an earlier Initialize is destroyed.
+        Destroy(m_BeamMaterial);
+        m_BeamMaterial = new Material(m_BeamRenderer.sharedMaterial);
         m_BeamRenderer.material = m_BeamMaterial;
 
         int missionIndex = SingletonComponent<DisasterManager>.Instance.CurrentLevelData.CurrentMissionIndex;

@@ -71,6 +71,12 @@ public class Impact : MonoBehaviour
 
         if (m_Flash != null)
         {
+            // Flash tweens still running from the last Play are killed so they cannot undo this reset.
+            if (m_FlashScaleTweener != null)
+                m_FlashScaleTweener.Kill();
+            if (m_FlashAlphaTweener != null)
+                m_FlashAlphaTweener.Kill();
+
             m_Flash.transform.localScale = m_InitialFlashScale;
 
             Color color = m_Flash.material.color;

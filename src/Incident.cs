@@ -54,8 +54,7 @@ public class Incident : MovingObject
     public bool IsAvailable
     {
         get { return m_IsAvailable; }
-        // Any assignment marks the incident available; the given value is not used.
-        set { m_IsAvailable = true; }
+        set { m_IsAvailable = value; }
     }
 
     public GameEnums.eLane LaneType
@@ -114,9 +113,9 @@ public class Incident : MovingObject
         }
         else if (collider.CompareTag("Projectile"))
         {
-            // A projectile destroys the obstacle with characterHit true, so the on-character
-            // objects are shown for it as well.
-            SelfDestroy(true);
+            // A projectile destroys the obstacle with characterHit false, so the objects for
+            // other-than-character impacts are shown.
+            SelfDestroy(false);
         }
         else if (collider.CompareTag("Trigger"))
         {

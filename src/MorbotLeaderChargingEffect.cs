@@ -102,13 +102,13 @@ public class MorbotLeaderChargingEffect : MonoBehaviour
             m_ParticleContainer.localPosition = m_ChargingEffectLocalPosition;
         }
 
-        // A duration of 0 means no animation: the visual is shown at once at half of max minus
-        // min, e.g. (175-1)/2 = 87 on x and y, 0 on z, and no particles are started.
+        // A duration of 0 means no animation: the visual is shown at once midway between min and
+        // max, e.g. (175+1)/2 = 88 on x and y, 1 on z, and no particles are started.
         if (duration == 0)
         {
             if (m_VisualHolder != null)
             {
-                m_VisualHolder.transform.localScale = (m_ChargingEffectLocalMaxScale - m_ChargingEffectLocalMinScale) / 2.0f;
+                m_VisualHolder.transform.localScale = (m_ChargingEffectLocalMaxScale + m_ChargingEffectLocalMinScale) / 2.0f;
             }
         }
         else

@@ -47,14 +47,14 @@ public class OptimusWingBladeJumpSpecial : BaseSpecial
         base.StopSpecial();
         m_IsActivated = false;
 
-        // A delayed start still pending when this runs will call RunSpecialLogic later and play
-        // the particles again after the stop.
+        // A delayed start still pending when this runs finds the special stopped and plays nothing.
         m_ParticleSystem.Stop();
     }
 
     // Logic
     private void RunSpecialLogic()
     {
-        m_ParticleSystem.Play();
+        if (m_IsActivated)
+            m_ParticleSystem.Play();
     }
 }

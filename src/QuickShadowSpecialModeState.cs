@@ -10,6 +10,7 @@ public class QuickShadowSpecialModeState : CharacterState
     protected LandanoAnimatedSprite m_SpecialFlameFX;
 
     protected bool m_IsParented = false;
+    protected Tweener m_HideTweener;
 
     public Transform SpecialFlameFXContainer
     {
@@ -60,6 +61,10 @@ public class QuickShadowSpecialModeState : CharacterState
 
     protected void ShowSpecialFX()
     {
+        // A shrink still running from the last exit is killed, so its end cannot hide the flame.
+        if (m_HideTweener != null)
+            m_HideTweener.Kill();
+
         m_SpecialFlameFX.gameObject.SetActive(true);
         m_SpecialFlameFX.Play("Idle", false);
         m_SpecialFlameFXContainer.DOScale(Vector3.one, 0.5f).SetEase(Ease.InOutQuint);
@@ -69,7 +74,7 @@ public class QuickShadowSpecialModeState : CharacterState
     {
         // The sprite is stopped and deactivated only after the 0.5 s shrink finishes, so it stays
         // visible while scaling down.
-        m_SpecialFlameFXContainer.DOScale(Vector3.zero, 0.5f).SetEase(Ease.InOutQuint).OnComplete(OnSpecialFXHidden);
+        m_HideTweener = m_SpecialFlameFXContainer.DOScale(Vector3.zero, 0.5f).SetEase(Ease.InOutQuint).OnComplete(OnSpecialFXHidden);
     }
 
     protected void OnSpecialFXHidden()

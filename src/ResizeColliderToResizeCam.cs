@@ -40,6 +40,7 @@ public class ResizeColliderToResizeCam : MonoBehaviour
             if (m_BoxCollider == null)
             {
                 Debug.LogError("No BoxCollider on gameObject!");
+                return;
             }
         }
         // Extents are half the collider size, and later the size is set back to twice the new

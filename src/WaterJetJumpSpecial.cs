@@ -26,8 +26,9 @@ public class WaterJetJumpSpecial : BaseSpecial
         {
             m_JetParticles[i].Play();
         }
-        // Uses the anchor parameter directly, so a null anchor, the default, throws here.
-        m_JetAnchor.transform.position = anchor.transform.position;
+        // With no anchor, the default, the jet stays where it is.
+        if (anchor != null)
+            m_JetAnchor.transform.position = anchor.transform.position;
         // The jet lasts 0.8 s; it is then stopped by OnTimerEnded, even if StopSpecial is never
         // called.
         m_JetTimer.Start();
@@ -50,7 +51,8 @@ public class WaterJetJumpSpecial : BaseSpecial
 
     protected void OnTimerUpdate()
     {
-        m_JetAnchor.transform.position = m_Anchor.transform.position;
+        if (m_Anchor != null)
+            m_JetAnchor.transform.position = m_Anchor.transform.position;
         for (int i = 0; i < m_JetParticles.Count; i++)
         {
             // The particle lifetime grows with the timer ratio, from 0.17 s at the start to 0.32 s

@@ -87,6 +87,7 @@ namespace Game.Tests
                 go.transform.position = new Vector3(xs[i], 0f, 0f);
                 Engine.Tick(0.02f);
                 Assert.Equal(times[i], animator.CurrentNormalizedTime, 4);
+                Assert.Equal(i == 1 ? 0.01f : 0f, go.transform.localPosition.z);
             }
             go.transform.position = new Vector3(2500f, 0f, 0f);
             Engine.Tick(0.02f);

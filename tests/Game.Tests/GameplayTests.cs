@@ -353,9 +353,14 @@ namespace Game.Tests
             var projectile = new GameObject("Projectile") { tag = "Projectile" };
             projectile.AddComponent<BoxCollider2D>().size = new Vector2(50f, 50f);
             Incident shot = spawn(GameEnums.eLane.TOP);
+            GameObject onBot = new GameObject("OnBot"), onOther = new GameObject("OnOther");
+            onBot.SetActive(false);
+            onOther.SetActive(false);
+            Get<List<GameObject>>(shot, "m_ObjectsToShowOnImpactOnCharacter").Add(onBot);
+            Get<List<GameObject>>(shot, "m_ObjectsToShowOnImpactOnOtherThanCharacter").Add(onOther);
             projectile.transform.position = shot.transform.position;
             Engine.Tick(F);
-            Assert.True(Get<bool>(shot, "m_IsDestroyed"));
+            Assert.True(Get<bool>(shot, "m_IsDestroyed") && onOther.activeSelf && !onBot.activeSelf);
             projectile.tag = "Trigger";
             Incident triggered = spawn(GameEnums.eLane.TOP);
             projectile.transform.position = triggered.transform.position;

@@ -75,10 +75,16 @@ namespace Game.Tests
             Assert.Equal((string)eCharacterSubStateId.RUNNING, specialMode.CurrentSubState.StateId);
             Assert.False(light.isPlaying);
 
-            // Leaving the mode scales the flame out, then hides it.
+            // Leaving the mode scales the flame out, then hides it; coming back meanwhile keeps it.
             character.ChangeState("BOT_MODE");
             Engine.Tick(0.3f);
             Assert.True(flame.gameObject.activeSelf);
+            character.ChangeState("SPECIAL_MODE");
+            Engine.Run(6, 0.1f);
+            Assert.True(flame.gameObject.activeSelf);
+            Assert.Equal(Vector3.one, container.localScale);
+            character.ChangeState("BOT_MODE");
+            Engine.Tick(0.3f);
             Engine.Run(3, 0.1f);
             Assert.Equal(Vector3.zero, container.localScale);
             Assert.False(flame.gameObject.activeSelf || Get<bool>(flame, "m_IsPlaying"));
@@ -93,10 +99,11 @@ namespace Game.Tests
             Make<BoulderJumpSpecial>("m_FXAnchor", dust.transform, "m_DustParticles", List(dust)).StartSpecial(anchor);
             Assert.True(dust.isPlaying && dust.transform.position.Equals(anchor.position));
 
-            ParticleSystem blades = New<ParticleSystem>(), jet = New<ParticleSystem>();
+            ParticleSystem blades = New<ParticleSystem>(), jet = New<ParticleSystem>(), unanchoredJet = New<ParticleSystem>();
             var optimus = Make<OptimusWingBladeJumpSpecial>("m_ParticleSystem", blades, "m_PositionOffset", new Vector3(5f, 0f, 0f));
             var landing = Make<PrimalLeapLandingSpecial>("m_Collider", New<BoxCollider2D>(), "m_LandingParticles", New<ParticleSystem>());
             Make<WaterJetJumpSpecial>("m_JetAnchor", New<Transform>(), "m_JetParticles", List(jet)).StartSpecial(anchor);
+            Make<WaterJetJumpSpecial>("m_JetAnchor", New<Transform>(), "m_JetParticles", List(unanchoredJet)).StartSpecial();
             optimus.StartSpecial(anchor);
             landing.StartSpecial(anchor);
             landing.ActivateCollider();
@@ -104,12 +111,12 @@ namespace Game.Tests
             Engine.Tick(0.4f);
             Assert.True(!blades.isPlaying && blades.transform.position.Equals(new Vector3(15f, 20f, 0f)));
             Assert.Equal(0.245f, jet.startLifetime, 3);
-            Assert.True(landing.Collider.enabled && jet.isPlaying);
+            Assert.True(landing.Collider.enabled && jet.isPlaying && unanchoredJet.isPlaying);
             Engine.Tick(0.2f);
             Assert.True(blades.isPlaying && !landing.Collider.enabled);
             Engine.Tick(0.3f);
             Assert.Equal(0.32f, jet.startLifetime, 3);
-            Assert.False(jet.isPlaying);
+            Assert.False(jet.isPlaying || unanchoredJet.isPlaying);
 
             // Primal rage: a wave at once, another after the delay, each on the anchor; all reset on stop.
             var waves = new List<AnimationDataController>();
