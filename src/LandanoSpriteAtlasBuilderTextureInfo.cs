@@ -64,9 +64,9 @@ public class LandanoSpriteAtlasBuilderTextureInfo
             // FileInfo throws on a null or empty path, so the constructor needs a non-empty path.
             FileInfo fileInfo = new FileInfo(this.m_TexturePath);
             string extension = fileInfo.Extension;
-            // Replace removes every occurrence of the extension text, not only the suffix, so
-            // "a.png.png" becomes "a" and "x.png_old.png" becomes "x_old".
-            this.Name = string.IsNullOrEmpty(extension) ? fileInfo.Name : fileInfo.Name.Replace(extension, string.Empty);
+            // Only the extension suffix is removed, so "a.png.png" becomes "a.png" and
+            // "x.png_old.png" becomes "x.png_old".
+            this.Name = string.IsNullOrEmpty(extension) ? fileInfo.Name : fileInfo.Name.Substring(0, fileInfo.Name.Length - extension.Length);
         }
     }
     public LandanoSpriteAtlasBuilderTextureInfo.eSpriteAnchor   Anchor          { get { return m_Anchor; } set { this.m_Anchor = value; } }

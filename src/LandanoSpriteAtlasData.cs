@@ -143,13 +143,14 @@ public class LandanoSpriteAtlasData : MonoBehaviour
 	/// </summary>
 	public virtual int GetCurrentResolutionIndex()
 	{
-		// Resolutions are expected in ascending scale order; an empty list gives -1.
+		// Resolutions are expected in descending scale order, as AssetResolution sorts them; an
+		// empty list gives -1.
 		int result = this.m_Resolutions.Count - 1;
 		if (Application.isPlaying)
 		{
-			// Walks down from the largest scale and keeps the smallest index still at or below
-			// ScreenScale, stopping at the first that is too large. With scales 1, 2, 4 and
-			// ScreenScale 2.5, index 2 fails first and breaks, leaving the last index.
+			// Walks up from the smallest scale and keeps the largest scale still at or below
+			// ScreenScale, stopping at the first that is too large. With scales 4, 2, 1 and
+			// ScreenScale 2.5, index 0 fails and breaks, leaving index 1 (scale 2).
 			for (int i = this.m_Resolutions.Count - 1; i >= 0; i--)
 			{
 				if (LandanoSprite.ScreenScale >= this.m_Resolutions[i].Scale)

@@ -93,7 +93,7 @@ namespace CharacterCustomization
                 {
                     // Theme elements without a key attribute are skipped. A repeated key merges
                     // into the existing theme, and the first object key given for it wins.
-                    if (theme.Attributes.ContainsKey(KEY_ATTRIBUTE))
+                    if (theme.Attributes != null && theme.Attributes.ContainsKey(KEY_ATTRIBUTE))
                     {
                         string themeKey = theme.Attribute(KEY_ATTRIBUTE);
                         string objectKey = string.Empty;
@@ -132,7 +132,7 @@ namespace CharacterCustomization
 
             foreach (SecurityElement accessory in theme.Children)
             {
-                if (accessory.Attributes.ContainsKey(KEY_ATTRIBUTE))
+                if (accessory.Attributes != null && accessory.Attributes.ContainsKey(KEY_ATTRIBUTE))
                 {
                     string accessoryKey = accessory.Attribute(KEY_ATTRIBUTE);
 

@@ -200,6 +200,9 @@ namespace Game.Tests
 
         private static string Prefix(Theme theme) { return theme == Theme.Male ? "Male" : "Fem"; }
 
+        // The hair art, each hair with an underlay.
+        private static readonly string[] Hairs = { "Male_Hair07_Gray", "Male_Hair05OL_Gray", "Fem_Hair03OL_Gray", "Fem_Hair05OL_Gray" };
+
         // Placeholder puppet: per theme a rig with every anchor, each holding every part its
         // translator names (under a root for the arms) and one part no set names.
         private static GameObject Puppet()
@@ -217,7 +220,7 @@ namespace Game.Tests
                         anchors.Add(new HumanCustomizations.PuppetAnchor { Theme = theme, Anchor = anchor, Transform = go.transform });
                         Translator translator = TranslatorOf(anchor);
                         IEnumerable<string> parts = translator == null
-                            ? BuilderConstants.HAIR_UNDERLAY_TRANSLATOR[theme].SelectMany(p => new[] { p.Key, p.Value }).Concat(new[] { Prefix(theme) + "_Head01", Prefix(theme) + "_FaceHair01_Gray" })
+                            ? Hairs.Where(h => h.StartsWith(Prefix(theme) + "_")).Concat(BuilderConstants.HAIR_UNDERLAY_TRANSLATOR[theme].Values).Concat(new[] { Prefix(theme) + "_Head01", Prefix(theme) + "_FaceHair01_Gray" })
                             : translator[theme].Values.SelectMany(l => l).Distinct().Concat(new[] { "Spare" });
                         GameObject holder = anchor == Anchor.RIGHT_ARM || anchor == Anchor.LEFT_ARM ? Child(go, "ArmRoot") : go;
                         foreach (string part in parts) Child(holder, part);
@@ -256,7 +259,8 @@ namespace Game.Tests
                 {
                     Transform hair = Assert.Single(on, t => !t.name.Contains("Head") && !t.name.Contains("UL") && !t.name.Contains("FaceHair"));
                     Dictionary<string, string> underlays = BuilderConstants.HAIR_UNDERLAY_TRANSLATOR[theme];
-                    Assert.Equal(underlays.ContainsKey(hair.name) ? new[] { underlays[hair.name] } : new string[0], on.Where(t => t.name.Contains("UL")).Select(t => t.name));
+                    underlays.TryGetValue(hair.name, out string underlay);
+                    Assert.Equal(new[] { underlay }, on.Where(t => t.name.Contains("UL")).Select(t => t.name));
                     continue;
                 }
                 Assert.Equal(TranslatorOf(anchor)[theme][set].Distinct().OrderBy(n => n), on.Select(t => t.name).OrderBy(n => n));
@@ -286,6 +290,11 @@ namespace Game.Tests
             builder.SetupHuman("Female_Relax");
             Assert.Equal(1, builder.transform.childCount);
             CheckOutfit(builder, shader, "Female_Relax");
+
+            // The male hair 05 overlay, which the seed draws here, shows its underlay too.
+            Set(builder, "m_SceneThemes", new List<Theme> { Theme.Male });
+            builder.SetupHuman("Male_Urban");
+            CheckOutfit(builder, shader, "Male_Urban");
         }
 
         [Fact]
@@ -311,11 +320,11 @@ namespace Game.Tests
 
     public class VoiceoverTests : EngineTest
     {
+        /// <summary>An asset as a player loads it: the editor's Reset and OnValidate never ran.</summary>
         private static Voiceover Item(string name)
         {
             var item = ScriptableObject.CreateInstance<Voiceover>();
             item.name = name;
-            item.Reset();
             return item;
         }
 

@@ -56,7 +56,8 @@ namespace TelraTia.Voiceovers.VoiceoverResources {
 
         public string AudioClipName {
             get { return m_AudioClipName; }
-            set { m_AudioClipName = value; }
+            // A new name drops the language key, so the localized clip is looked up again.
+            set { m_AudioClipName = value; m_LocalizationKey = null; }
         }
         
         //

@@ -57,8 +57,9 @@ namespace TelraTia.Voiceovers.VoiceoverResources {
         protected ePriority m_Priority;
         
         /// <summary>
-        /// Copy of the Unity object name, refreshed by Reset and OnValidate. It stands in for the
-        /// object reference in equality and hashing.
+        /// Copy of the Unity object name, refreshed by Reset and OnValidate and taken on first read
+        /// where those editor callbacks never ran. It stands in for the object reference in
+        /// equality and hashing.
         /// </summary>
         private string m_Name;
         
@@ -125,7 +126,12 @@ namespace TelraTia.Voiceovers.VoiceoverResources {
         }
         
         public string Name {
-            get { return m_Name; }
+            get {
+                if (m_Name == null) {
+                    m_Name = this.name;
+                }
+                return m_Name;
+            }
             set { m_Name = value; }
         }
         
@@ -158,8 +164,8 @@ namespace TelraTia.Voiceovers.VoiceoverResources {
             
 			// Null and empty names both leave the seed untouched, so they hash alike. The
 			// arithmetic is unchecked and wraps on overflow.
-			if (!string.IsNullOrEmpty(m_Name)) {
-		        result = result * ARBITRARY_PRIME_2 + m_Name.GetHashCode();
+			if (!string.IsNullOrEmpty(Name)) {
+		        result = result * ARBITRARY_PRIME_2 + Name.GetHashCode();
 			}
 		    result = result * ARBITRARY_PRIME_2 + m_DelayDuration.GetHashCode();
 		    result = result * ARBITRARY_PRIME_2 + m_DisableDuration.GetHashCode();

@@ -139,7 +139,8 @@ namespace TelraTia.Voiceovers.VoiceoverResources {
 			for (int i = 0; i < m_Voiceovers.Count; i++) {
 				var element = m_Voiceovers[i];
 				
-				if (element != null) {
+				// Compared as a Unity object, so a destroyed asset counts as null.
+				if ((Object)element != null) {
 					element.Reset();
 				}
 			}
