@@ -32,7 +32,11 @@ public class CBGUIInterstitial : MonoBehaviour
 			{
 				m_ThisGameObject = new GameObject("Interstitial", typeof(CBGUIInterstitial));
 				m_Instance = m_ThisGameObject.GetComponent<CBGUIInterstitial>();
-				m_BoxTexture = new Texture2D(2, 2);
+				// The texture is static, so it is made once and kept for every later instance.
+				if (m_BoxTexture == null)
+				{
+					m_BoxTexture = new Texture2D(2, 2);
+				}
 			}
 			return m_Instance;
 		}

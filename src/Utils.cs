@@ -204,10 +204,11 @@ public sealed class Utils
                 }
             }
 
-            // A new Java class handle is made on every call and is never disposed. It is not
+            // A new Java class handle is made on every call and disposed after it. It is not
             // cached the way UtilsJavaClass is.
             AndroidJavaClass nativePopupClass = new AndroidJavaClass("com.NativeUtilities.NativePopup.NativePopup");
             nativePopupClass.CallStatic("ShowPopup", title, message, cancelButtonTitle, otherButtonString, NATIVE_POPUP_BUTTON_NAME_SEPARATOR, nativePopupDelegateName);
+            nativePopupClass.Dispose();
         }
     }
 
@@ -405,9 +406,9 @@ public sealed class Utils
 
     public static long GetDeviceUptime()
     {
-        // This counts seconds from DateTime.MinValue to local now, not time since boot. The result
-        // is about 6.3e10 for present-day dates and moves with changes to the local clock.
-        return Convert.ToInt64((DateTime.Now - DateTime.MinValue).TotalSeconds);
+        // Seconds since the system started, from the monotonic tick count, so clock changes do
+        // not move it.
+        return Environment.TickCount64 / 1000;
     }
 
     public static string PersistentDataPath()
@@ -535,10 +536,10 @@ public sealed class Utils
         string[] result = null;
         AndroidJavaObject fileList = UtilsJavaClass.CallStatic<AndroidJavaObject>("getAssetList", path);
 
-        // A zero raw pointer means Java returned null, and then this returns null rather than an
-        // empty list. Callers must check for null. The handle is disposed only on the non-null
-        // path.
-        if(fileList.GetRawObject().ToInt32() != 0)
+        // No object or a zero raw pointer means Java returned null, and then this returns null
+        // rather than an empty list. Callers must check for null. The handle is disposed only on
+        // the non-null path.
+        if(fileList != null && fileList.GetRawObject().ToInt32() != 0)
         {
             result = AndroidJNIHelper.ConvertFromJNIArray<string[]>(fileList.GetRawObject());
             fileList.Dispose();

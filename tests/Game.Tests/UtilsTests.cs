@@ -35,6 +35,7 @@ namespace Game.Tests
             AndroidDevice.Register(UTILS, "CreateLocalFile", args => false);
             AndroidDevice.Register(UTILS, "ShowSpinner", args => { calls.Add("spinner " + args[0]); return null; });
             AndroidDevice.Register(POPUP, "ShowPopup", args => { calls.Add("popup " + string.Join("|", args)); return null; });
+            AndroidDevice.Register(UTILS, "getAssetList", args => (string)args[0] == "Data" ? new[] { "a.json" } : null);
 
             Assert.Equal("1.2.0 45", Utils.GetVersionLabelString());
             Assert.True(Utils.IsDeviceVolumeOff());
@@ -45,6 +46,8 @@ namespace Game.Tests
             Utils.OpenStore("id", "url");
             Assert.False(Utils.CreateLocalFile("/data", "save.txt", "text"));
             Assert.Equal(new Vector2(1920, 1080), Utils.SafeAreaSize());
+            Assert.Equal(new[] { "a.json" }, Utils.GetAndroidAssets("Data"));
+            Assert.Null(Utils.GetAndroidAssets("Empty"));
 
             var listener = new GameObject("PopupDelegate");
             listener.AddComponent<PopupListener>();

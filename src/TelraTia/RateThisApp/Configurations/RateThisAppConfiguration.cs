@@ -17,12 +17,12 @@ namespace TelraTia.RateThisApp.Configurations
     #region Fields
 
     private bool m_UseAgeGate;
-    private bool m_ShowToPaid;
-    private bool m_ShowToFree;
-    private bool m_ShowToTrial;
-    private int m_MinLoopsSession;
-    private int m_MinLoopsLifetime;
-    private int m_MaxPerSession;
+    private bool m_ShowToPaid = Defaults.SHOW_TO_PAID;
+    private bool m_ShowToFree = Defaults.SHOW_TO_FREE;
+    private bool m_ShowToTrial = Defaults.SHOW_TO_TRIAL;
+    private int m_MinLoopsSession = Defaults.MIN_LOOPS_SESSION;
+    private int m_MinLoopsLifetime = Defaults.MIN_LOOPS_LIFETIME;
+    private int m_MaxPerSession = Defaults.MAX_PER_SESSION;
 
     // actual url associated with data
     private PlatformSpecificUrl m_PlatformUrl = new PlatformSpecificUrl();
