@@ -1,7 +1,6 @@
-// Stand-in for DOTween (namespace DG.Tweening). Written from the callers in this project and the
-// semantics listed in shared/gaps/ENGINE.md section 2, not from the library's source. Only the
-// members the game calls: DOTween.Sequence, DOTween.To, Sequence.Append, the DOScale/DOMove/
-// DOMoveX/DOMoveY/DOLocalMove/DOFade/DOOrthoSize shortcuts, SetEase/OnComplete/OnUpdate/OnKill and Kill.
+// Stand-in for DOTween (namespace DG.Tweening). Only the members the game calls: DOTween.Sequence,
+// DOTween.To, Sequence.Append, the DOScale/DOMove/DOMoveX/DOMoveY/DOLocalMove/DOFade/DOOrthoSize
+// shortcuts, SetEase/OnComplete/OnUpdate/OnKill and Kill.
 //
 // Tweens auto-play: each starts from its target's value at its first update, advances by
 // Time.deltaTime once per frame (driven by a hidden "[DOTween]" GameObject), fires OnUpdate on

@@ -1,6 +1,5 @@
-// Stand-in for iTween (global class). Written from the callers in this project (TapHint) and the
-// semantics listed in shared/gaps/ENGINE.md section 3, not from the library's source. Only
-// ScaleTo(GameObject, Hashtable), Stop(GameObject) and EaseType.
+// Stand-in for iTween (global class). Only what TapHint calls: ScaleTo(GameObject, Hashtable),
+// Stop(GameObject) and EaseType.
 //
 // ScaleTo adds an iTween component to the target. Its Update (run by the engine only while the
 // target is active) tweens localScale from the value at its first update; at the end it sets the
