@@ -72,7 +72,7 @@ namespace Game.Tests
             Assert.True(light.isPlaying && anchor.y > 0f);
             Assert.Equal(anchor + new Vector3(-25f, 0f, 20f), light.transform.position);
             Engine.Run(4, 0.2f);
-            Assert.Equal((string)eCharacterSubStateId.RUNNING, specialMode.CurrentSubState.StateId);
+            Assert.Equal(eCharacterSubStateId.RUNNING, specialMode.CurrentSubState.StateId);
             Assert.False(light.isPlaying);
 
             // Leaving the mode scales the flame out, then hides it; coming back meanwhile keeps it.
