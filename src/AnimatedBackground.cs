@@ -16,7 +16,7 @@ public class AnimatedBackground : MonoBehaviour
 		get
 		{
 			// Span between START and END positions, 3800.
-			return Mathf.Abs(-3800f);
+			return Mathf.Abs(END_ANIMATION_POSITION_X - START_ANIMATION_POSITION_X);
 		}
 	}
 	protected virtual void Update()
