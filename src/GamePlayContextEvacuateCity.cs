@@ -47,9 +47,9 @@ public class GamePlayContextEvacuateCity : GamePlayContext
             if (currentCharacter != null && currentCharacter.CharacterState != null) {
                 // Chase and Heatwave get a line on every save outside special mode. Other
                 // characters speak only on their first save.
-                if (currentCharacter.CharacterId == GameEnums.eCharacters.CHASE && currentCharacter.CurrentState.StateId != (string) eCharacterStateId.SPECIAL_MODE) {
+                if (currentCharacter.CharacterId == GameEnums.eCharacters.CHASE && currentCharacter.CurrentState.StateId != eCharacterStateId.SPECIAL_MODE) {
                     VOController.PlayVoiceOver("CIV_CHASE_RANDOM");
-                } else if (currentCharacter.CharacterId == GameEnums.eCharacters.HEATWAVE && currentCharacter.CurrentState.StateId != (string) eCharacterStateId.SPECIAL_MODE) {
+                } else if (currentCharacter.CharacterId == GameEnums.eCharacters.HEATWAVE && currentCharacter.CurrentState.StateId != eCharacterStateId.SPECIAL_MODE) {
                     VOController.PlayVoiceOver("CIV_HEATWAVE_RANDOM");
                 } else if (m_CivilianSavedCounter == 1) {
                     VOController.PlayVoiceOver(VoiceOverDataUtils.GetBotCivilianVO(GamePlayContext.Instance.CurrentCharacter.CharacterId));

@@ -100,7 +100,7 @@ public class Incident : MovingObject
     {
         // The player only counts as hit when on this obstacle's lane, not invincible and not in
         // the TRANSFORMING sub-state.
-        if (collider.CompareTag("Player") && GamePlayContext.Instance.GetCurrentOrNextLane() == m_Lane && !GamePlayContext.Instance.CurrentCharacter.IsInvincible && (GamePlayContext.Instance.CurrentCharacter.CurrentState as CharacterState).CurrentSubState.StateId != (string)(TypeSafeEnum)eCharacterSubStateId.TRANSFORMING)
+        if (collider.CompareTag("Player") && GamePlayContext.Instance.GetCurrentOrNextLane() == m_Lane && !GamePlayContext.Instance.CurrentCharacter.IsInvincible && GamePlayContext.Instance.CurrentCharacter.CurrentState.CurrentSubState.StateId != eCharacterSubStateId.TRANSFORMING)
         {
             GameEnums.eLevel level = SingletonComponent<DisasterManager>.Instance.CurrentLevelData.CityType; //ONLY FOR ANALYTIC
             // Converted to 1-based so the label reads like "_Bot_1_on_3".
