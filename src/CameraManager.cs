@@ -69,7 +69,7 @@ public class CameraManager : MonoBehaviour
         // World x and y are combined with local z. For a prefab root with no parent these are the
         // same, but the position is still copied field by field.
         Vector3 prefabPosition = new Vector3(mainCameraPrefab.transform.position.x, mainCameraPrefab.transform.position.y, mainCameraPrefab.transform.localPosition.z);
-        GameObject mainCameraInstance = Object.Instantiate(mainCameraPrefab) as GameObject;
+        GameObject mainCameraInstance = Object.Instantiate(mainCameraPrefab);
         m_MainCamera = mainCameraInstance.gameObject.GetComponent<Camera>();
         m_MainCamera.transform.localPosition = prefabPosition;
         m_Cameras.Add("MainCamera", m_MainCamera);
@@ -80,7 +80,7 @@ public class CameraManager : MonoBehaviour
 
         GameObject GUICameraPrefab = Resources.Load(GUI_CAMERA_PATH, typeof(GameObject)) as GameObject;
         prefabPosition = new Vector3(GUICameraPrefab.transform.position.x, GUICameraPrefab.transform.position.y, GUICameraPrefab.transform.localPosition.z);
-        GameObject GUICameraInstance = Object.Instantiate(GUICameraPrefab) as GameObject;
+        GameObject GUICameraInstance = Object.Instantiate(GUICameraPrefab);
         Camera GUICamera = GUICameraInstance.gameObject.GetComponent<Camera>();
         GUICamera.transform.localPosition = prefabPosition;
         m_Cameras.Add("GUICamera", GUICamera);
