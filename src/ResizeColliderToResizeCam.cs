@@ -54,11 +54,10 @@ public class ResizeColliderToResizeCam : MonoBehaviour
         float targetHeight = m_ScreenHeight;
         float targetWidth = m_ScreenWidth;
 
-        // The names are swapped: scaleHeight is the width ratio and scaleWidth is the height
-        // ratio. They are used that way below, so x scales by width and y by height. Example: a
-        // target width of 2048 against a default of 1024 gives x scaled by 2.
-        float scaleHeight = targetWidth / m_DefaultSize.x;
-        float scaleWidth = targetHeight / m_DefaultSize.y;
+        // x scales by the width ratio and y by the height ratio. Example: a target width of 2048
+        // against a default of 1024 gives x scaled by 2.
+        float scaleWidth = targetWidth / m_DefaultSize.x;
+        float scaleHeight = targetHeight / m_DefaultSize.y;
 
         Vector3 newExtents = m_StartExtents;
 
@@ -67,14 +66,14 @@ public class ResizeColliderToResizeCam : MonoBehaviour
             switch (m_ScaleType)
             {
                 case eScaleType.ALL:
-                    newExtents.x *= scaleHeight;
-                    newExtents.y *= scaleWidth;
+                    newExtents.x *= scaleWidth;
+                    newExtents.y *= scaleHeight;
                     break;
                 case eScaleType.WIDTH_ONLY:
-                    newExtents.x *= scaleHeight;
+                    newExtents.x *= scaleWidth;
                     break;
                 case eScaleType.HEIGHT_ONLY:
-                    newExtents.y *= scaleWidth;
+                    newExtents.y *= scaleHeight;
                     break;
             }
         }
