@@ -297,8 +297,8 @@ public class SequencePoolController : MonoBehaviour
 		GameObject topGrass = Resources.Load<GameObject>(TOP_GRASS_PATH_PREFIX + DisasterManager.Instance.CurrentLevelData.CityType.ToString().EnumToAssetName());
 		GameObject topGrassUnderWalkLane = Resources.Load<GameObject>(TOP_GRASS_UNDER_WALK_LANE_PATH_PREFIX + DisasterManager.Instance.CurrentLevelData.CityType.ToString().EnumToAssetName());
 		string bladesLaneCityPrefab = string.Empty;
-		GameObject topStartRoad = null;
-		GameObject topRoad = null;
+		GameObject bottomStartRoad = null;
+		GameObject bottomRoad = null;
 		GameObject bottomEndRoad = null;
 		CurrentLevelData c_level = DisasterManager.Instance.CurrentLevelData;
 		// Blades lane pieces are added only for levels that include BLADES, are not MORBOT_KING,
@@ -306,8 +306,8 @@ public class SequencePoolController : MonoBehaviour
 		if(c_level.Characters.Contains(GameEnums.eCharacters.BLADES) && c_level.GameType != GameEnums.eGameType.MORBOT_KING && !isFtux)
 		{
 			bladesLaneCityPrefab = BLADES_LANE_PATH_PREFIX + BLADES_LANE_CITY_PATH_PREFIX[GamePlayContext.Instance.CurrentLevel];
-			topStartRoad= Resources.Load<GameObject>(bladesLaneCityPrefab + "Start");
-			topRoad= Resources.Load<GameObject>(bladesLaneCityPrefab + "Tile");
+			bottomStartRoad= Resources.Load<GameObject>(bladesLaneCityPrefab + "Start");
+			bottomRoad= Resources.Load<GameObject>(bladesLaneCityPrefab + "Tile");
 			bottomEndRoad= Resources.Load<GameObject>(bladesLaneCityPrefab + "End");
 		}
 
@@ -347,9 +347,9 @@ public class SequencePoolController : MonoBehaviour
 			}
 
 			//Bottom train tracks
-			if(topStartRoad != null)
+			if(bottomStartRoad != null)
 			{
-				GameObject bottomStartRoadGO = Instantiate<GameObject>(topStartRoad);
+				GameObject bottomStartRoadGO = Instantiate<GameObject>(bottomStartRoad);
 				LaneColoringController.Instance.RegisterElement(bottomStartRoadGO);
 				LaneColoringController.Instance.UpdateElement(bottomStartRoadGO, laneType: GameEnums.eLane.BOTTOM);
 				bottomStartRoadGO.transform.parent = unit.BladesLaneStartRoadAnchor;
@@ -369,9 +369,9 @@ public class SequencePoolController : MonoBehaviour
 			}
 
 			//Bottom train tracks
-			if(topRoad != null)
+			if(bottomRoad != null)
 			{
-				GameObject bottomRoadGO = Instantiate<GameObject>(topRoad);
+				GameObject bottomRoadGO = Instantiate<GameObject>(bottomRoad);
 				LaneColoringController.Instance.RegisterElement(bottomRoadGO);
 				LaneColoringController.Instance.UpdateElement(bottomRoadGO, laneType: GameEnums.eLane.BOTTOM);
 				bottomRoadGO.transform.parent = unit.BladesLaneRoadAnchor;
