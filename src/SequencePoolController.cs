@@ -88,7 +88,7 @@ public class SequencePoolController : MonoBehaviour
       // is destroyed.
       if(m_Instance == null)
       {
-        m_Instance = FindObjectOfType<SequencePoolController>() as SequencePoolController;
+        m_Instance = FindObjectOfType<SequencePoolController>();
       }
       
       return m_Instance;
