@@ -387,12 +387,12 @@ public class SequencePoolController : MonoBehaviour
     /// </summary>
 	protected void CreateObstaclesPool(SequenceData[] sequenceDatas)
 	{
-    List<string> LEVEL_OBSTACLESS = GameConstants.LEVEL_OBSTACLES[GamePlayContext.Instance.CurrentLevel];
-    for(int i = 0; i < LEVEL_OBSTACLESS.Count; ++i)
+    List<string> levelObstacles = GameConstants.LEVEL_OBSTACLES[GamePlayContext.Instance.CurrentLevel];
+    for(int i = 0; i < levelObstacles.Count; ++i)
     {
       // Throws if a name in LEVEL_OBSTACLES has no prefab or the prefab has no
       // PoolableObstacleCollection, because the result is used without a check.
-      PoolableObstacleCollection obstacle = Resources.Load<GameObject>(OBSTACLES_PATH + LEVEL_OBSTACLESS[i]).GetComponent<PoolableObstacleCollection>();
+      PoolableObstacleCollection obstacle = Resources.Load<GameObject>(OBSTACLES_PATH + levelObstacles[i]).GetComponent<PoolableObstacleCollection>();
 
       // An obstacle allowed in both lanes gets two separate pools, one for each lane.
       if (obstacle.LaneCompatibility.Contains(GameEnums.eLane.TOP) && !m_TopObstaclePool.ContainsKey(obstacle.Height))
