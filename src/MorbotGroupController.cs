@@ -40,10 +40,9 @@ public class MorbotGroupController : MonoBehaviour
             m_Morbots.Add(morbotContext);
         }
 
-        Action onAllMorbotLoaded = m_OnAllMorbotLoaded;
-        if (onAllMorbotLoaded != null)
+        if (m_OnAllMorbotLoaded != null)
         {
-            onAllMorbotLoaded();
+            m_OnAllMorbotLoaded();
         }
     }
 

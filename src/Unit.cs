@@ -95,9 +95,7 @@ public class Unit : MonoBehaviour
             return;
         }
 
-        SequencePoolController pools = SequencePoolController.Instance;
-
-        m_Building = pools.GetNextAvailableBuilding();
+        m_Building = SequencePoolController.Instance.GetNextAvailableBuilding();
         if (m_Building != null)
         {
             m_Building.PlaceOn(m_BuildingAnchor);
