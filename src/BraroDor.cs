@@ -52,9 +52,8 @@ public class BraroDor : LandanoSprite
 		{
 			// Truncates here, while LateUpdate rounds, so 2.7 sets frame 2 now and 3 next
 			// LateUpdate.
-			float num = value;
-			this.m_AnimationSpriteId = num;
-			base.SpriteId = (int)num;
+			this.m_AnimationSpriteId = value;
+			base.SpriteId = (int)value;
 		}
 	}
 
@@ -78,8 +77,7 @@ public class BraroDor : LandanoSprite
 		}
 		set
 		{
-			bool isAnimatingRenderer = value;
-			this.m_IsAnimatingRenderer = isAnimatingRenderer;
+			this.m_IsAnimatingRenderer = value;
 		}
 	}
 
