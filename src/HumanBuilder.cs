@@ -62,10 +62,9 @@ public class HumanBuilder : MonoBehaviour
     /// if setKey is not sent then a random set will be chosen
     /// </summary>
     protected void Init(string setKey = "") {
-        string shaderName = DEFAULT_COLOR_RAMP_SHADER_NAME;
         // Shader.Find only finds shaders included in the build. Without it nothing is customised,
         // and an already spawned model keeps its current look.
-        m_ColorRampShader = Shader.Find(shaderName);
+        m_ColorRampShader = Shader.Find(DEFAULT_COLOR_RAMP_SHADER_NAME);
         if (m_ColorRampShader == null) {
             Debug.LogError("Color Ramp Shader not found, exiting Init()");
             return;
