@@ -87,15 +87,15 @@ public class CharacterAnchors : MonoBehaviour
             {
                 m_DoubleJumpAnchor = anchors[i];
             }
-            else if (anchors[i].name == anchorsName[0])
+            else if (anchors[i].name == anchorsName[BOT_SHADOW_ANCHOR])
             {
                 m_BotShadowAnchor = anchors[i];
             }
-            else if (anchors[i].name == anchorsName[1])
+            else if (anchors[i].name == anchorsName[VEHICLE_SHADOW_ANCHOR])
             {
                 m_VehicleShadowAnchor = anchors[i];
             }
-            else if (anchors[i].name == anchorsName[2])
+            else if (anchors[i].name == anchorsName[SPECIAL_SHADOW_ANCHOR])
             {
                 m_SpecialShadowAnchor = anchors[i];
             }
