@@ -132,10 +132,10 @@ public class HumanBuilder : MonoBehaviour
         if ( Random.Range(0, 5) < 2 ) {
 
             // here -1 signifies that no face hair is active
-            int index2 = Random.Range(-1, faceHairs.Count);
+            int faceHairIndex = Random.Range(-1, faceHairs.Count);
             string selectedFaceHair = string.Empty;
-            if(index2 != -1) {
-                selectedFaceHair = faceHairs[index2].name;
+            if(faceHairIndex != -1) {
+                selectedFaceHair = faceHairs[faceHairIndex].name;
             }
             ActivatePart(faceHairs, selectedFaceHair, ramp);
         }

@@ -100,11 +100,11 @@ namespace CharacterCustomization
         public List<GameObject> GetAllGameObjects()
         {
             List<GameObject> result = new List<GameObject>();
-            foreach (KeyValuePair<string, AccessoriesObjects> pair in m_AllCharacterAccessories)
+            foreach (KeyValuePair<string, AccessoriesObjects> themePair in m_AllCharacterAccessories)
             {
-                foreach (KeyValuePair<string, AccessoriesParts> pair2 in pair.Value)
+                foreach (KeyValuePair<string, AccessoriesParts> accessoryPair in themePair.Value)
                 {
-                    foreach (GameObject gameObject in pair2.Value)
+                    foreach (GameObject gameObject in accessoryPair.Value)
                     {
                         result.Add(gameObject);
                     }
