@@ -31,7 +31,7 @@ namespace Localization
 				{
 					var locs = table["LocalizationOverwrites"] as Hashtable;
 					foreach (var key in locs.Keys)
-						e.LocalizationOverwrites.Add((string)key, (string)locs[(string)key]);
+						e.LocalizationOverwrites.Add((string)key, (string)locs[key]);
 				}
 				return e;
 			}
