@@ -70,10 +70,10 @@ public class LandanoSpriteDictionary<TKey, TValue> : ISerializationCallbackRecei
 	{
 		this.m_Keys.Clear();
 		this.m_Values.Clear();
-		foreach (KeyValuePair<TKey, TValue> s_Item in this.m_Dictionary)
+		foreach (KeyValuePair<TKey, TValue> item in this.m_Dictionary)
 		{
-			this.m_Keys.Add(s_Item.Key);
-			this.m_Values.Add(s_Item.Value);
+			this.m_Keys.Add(item.Key);
+			this.m_Values.Add(item.Value);
 		}
 	}
 
