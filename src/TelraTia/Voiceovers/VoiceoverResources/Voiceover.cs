@@ -129,7 +129,7 @@ namespace TelraTia.Voiceovers.VoiceoverResources {
             
             // A null clip leaves the stored name unchanged.
             if (audioClip != null) {
-                m_AudioClipName = (audioClip as UnityEngine.Object).name;
+                m_AudioClipName = audioClip.name;
             }
         }
 
