@@ -154,16 +154,13 @@ public class ChartboostMetrics
                     string key = CBWrapper.PLATFORM_NAME + period + "Locations" + period + metric.Name + period;
 
                     // Paid Frequency
-                    int paidFrequency = swrveResource.GetAttribute<int>(key + "PaidFrequency", metric.PaidFrequency);
-                    metric.PaidFrequency = paidFrequency;
+                    metric.PaidFrequency = swrveResource.GetAttribute<int>(key + "PaidFrequency", metric.PaidFrequency);
 
                     // Unpaid Frequency
-                    int unpaidFrequency = swrveResource.GetAttribute<int>(key + "UnpaidFrequency", metric.UnpaidFrequency);
-                    metric.UnpaidFrequency = unpaidFrequency;
+                    metric.UnpaidFrequency = swrveResource.GetAttribute<int>(key + "UnpaidFrequency", metric.UnpaidFrequency);
 
                     // Age Gate
-                    bool useAgeGate = swrveResource.GetAttribute<bool>(key + "UseAgeGate", metric.UseAgeGate);
-                    metric.UseAgeGate = useAgeGate;
+                    metric.UseAgeGate = swrveResource.GetAttribute<bool>(key + "UseAgeGate", metric.UseAgeGate);
                 }
             }
         }
