@@ -92,8 +92,7 @@ namespace TelraTia.InAppPurchasing.Currency
                 serializableFormatInfo.ISOCurrencySymbol = GetISOCurrencySymbolFromRegion(cultureInfo);
 
 
-                var data = new CultureFormatData(cultureInfo.Name, serializableFormatInfo);
-                map[i] = data;
+                map[i] = new CultureFormatData(cultureInfo.Name, serializableFormatInfo);
             }
 
             return map;
