@@ -19,13 +19,13 @@ namespace TelraTia.AgeGates.Challenges
             if (IsValidResponse(value))
             {
                 int currentYear = System.DateTime.Now.Year;     
-                int inputYear = int.Parse(value);
+                int inputAge = int.Parse(value);
                 // The stored value is the current year minus the parsed input.
-                int age = currentYear - inputYear;
+                int birthYear = currentYear - inputAge;
 
                 // The underage status is refreshed only after the value is saved, so it reads the
                 // new entry.
-                SaveManager.Instance.Save("BIRTHYEAR", age);
+                SaveManager.Instance.Save("BIRTHYEAR", birthYear);
                 AdvertisementHelper.UpdateUnderageStatus();
 
                 response = eResponse.SUCCESS;
