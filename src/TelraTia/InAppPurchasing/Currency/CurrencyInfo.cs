@@ -13,7 +13,7 @@ namespace TelraTia.InAppPurchasing.Currency
     {
         private static class UnicodeChars
         {
-            public const char LEFT_TO_RIGHT_MARK = '\u200F';
+            public const char RIGHT_TO_LEFT_MARK = '\u200F';
             /// <summary>
             /// Spaces in the display price become no-break spaces so a symbol and its digits, or
             /// digit groups, don't wrap apart.
@@ -200,13 +200,13 @@ namespace TelraTia.InAppPurchasing.Currency
                     break;
             }
 
-            // Note: Apple purchases return a currency symbol with an LRM unicode character (\u200f)
-            // Detect this, remove it, and reverse the currency symbol because a LRM will break your RTL currency symbol 
+            // Note: Apple purchases return a currency symbol with an RLM unicode character (\u200f)
+            // Detect this, remove it, and reverse the currency symbol because an RLM will break your RTL currency symbol 
             // See: http://www.thepunctuationguide.com/left-to-right-mark-\u200f.html
-            string leftToRightMark = String.Format("{0}", UnicodeChars.LEFT_TO_RIGHT_MARK);
-            if (currencySymbol.EndsWith(leftToRightMark, StringComparison.Ordinal))
+            string rightToLeftMark = String.Format("{0}", UnicodeChars.RIGHT_TO_LEFT_MARK);
+            if (currencySymbol.EndsWith(rightToLeftMark, StringComparison.Ordinal))
             {
-                currencySymbol = currencySymbol.Trim(UnicodeChars.LEFT_TO_RIGHT_MARK);
+                currencySymbol = currencySymbol.Trim(UnicodeChars.RIGHT_TO_LEFT_MARK);
 
                 char[] charArray = currencySymbol.ToCharArray();
                 Array.Reverse(charArray);
