@@ -46,7 +46,7 @@ public class CBGUIInterstitial : MonoBehaviour
 	{
 		// Re-pauses on every GUI pass while showing, so a resume from elsewhere cannot unpause the
 		// game under the overlay.
-		if (!(m_Instance == null) && m_ShowInterstitial)
+		if (m_Instance != null && m_ShowInterstitial)
 		{
 			if (!PauseManager.Instance.IsPaused)
 			{
@@ -62,7 +62,7 @@ public class CBGUIInterstitial : MonoBehaviour
 			GUI.Box(new Rect(50f, 50f, Screen.width - 100, Screen.height - 100), string.Concat("Chartboost Interstitial \n", m_Location.name));
 			// "OK" is reported as a click and "X" as a dismissal. Only one of them is handled per
 			// pass.
-			if (GUI.Button(new Rect((float)Screen.width / 2f - 150f, Screen.height / 2 - 50, 300f, 100f), "OK"))
+			if (GUI.Button(new Rect(Screen.width / 2f - 150f, Screen.height / 2 - 50, 300f, 100f), "OK"))
 			{
 				CloseInterstitial(true);
 			}
