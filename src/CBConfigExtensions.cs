@@ -99,12 +99,12 @@ public static class CBConfigExtensions
 				}
 			}
 		}
-		ChartboostSDK.CBConfig.LocationEntry[] array = new ChartboostSDK.CBConfig.LocationEntry[list.Count];
+		ChartboostSDK.CBConfig.LocationEntry[] allLocations = new ChartboostSDK.CBConfig.LocationEntry[list.Count];
 		for (int k = 0; k < list.Count; k++)
 		{
-			array[k] = list[k];
+			allLocations[k] = list[k];
 		}
-		return array;
+		return allLocations;
 	}
 
 	/// <summary>
@@ -114,8 +114,8 @@ public static class CBConfigExtensions
 	/// </summary>
 	public static System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, ChartboostSDK.CBConfig.LocationEntry>> GetLocationPairs(this ChartboostSDK.CBConfig config)
 	{
-		ChartboostSDK.CBConfig.LocationEntry[] array = config.GetEntry().Locations;
-		foreach (ChartboostSDK.CBConfig.LocationEntry locationEntry in array)
+		ChartboostSDK.CBConfig.LocationEntry[] locations = config.GetEntry().Locations;
+		foreach (ChartboostSDK.CBConfig.LocationEntry locationEntry in locations)
 		{
 			yield return new System.Collections.Generic.KeyValuePair<string, ChartboostSDK.CBConfig.LocationEntry>(locationEntry.Name, locationEntry);
 		}
