@@ -323,7 +323,7 @@ public class Incident : MovingObject
             m_ParticleSystemsToHideOnImpact[i].Stop();
         }
 
-        // The 1 passed here is a parameter of ShakeCamera whose meaning is not shown.
+        // The 1 passed here is the shake's vibrato.
         MiniGameCameraHandler.Instance.ShakeCamera(m_Duration, m_Strength, 1, m_Ease);
     }
     #endregion

@@ -146,10 +146,10 @@ public class LifeUIPanel : GameUIPanel
 
     #region Private Methods
 
-    private void PositionAndPlayEffect( Vector3 localPosition, float arcRadius )
+    private void PositionAndPlayEffect( Vector3 localPosition, float arcAngle )
     {
         m_AddHeartParticle.transform.localPosition = localPosition;
-        m_ParticleShape.arc = arcRadius;
+        m_ParticleShape.arc = arcAngle;
 
         m_AddHeartParticle.Play();
     }

@@ -106,7 +106,7 @@ namespace UnityEngine
         }
 
         /// <summary>Empties the scene (its objects now compare equal to null, with no messages sent),
-        /// the registries, and sets the clock back to zero.</summary>
+        /// the Resources registry, and sets the clock back to zero.</summary>
         public static void Reset()
         {
             foreach (GameObject go in s_Objects.ToArray())
