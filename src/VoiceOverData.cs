@@ -14,7 +14,7 @@ public static class VoiceOverData
 	public const string INTRO_MAIN_MENU = "INTRO_MAIN_MENU";
 
 	/// <summary>
-	/// Numbered keys such as _1 and _2 are separate lines. No shown code ties them together, so
+	/// Numbered keys such as _1 and _2 are separate lines. No code ties them together, so
 	/// adding a number only adds a new key.
 	/// </summary>
 	public const string INTRO_ESCAPE_1 = "INTRO_ESCAPE_1";
