@@ -503,7 +503,7 @@ public sealed class Utils
     }
 
     /// <summary>
-    /// These constants are not read anywhere in the code shown.
+    /// These constants are not read anywhere.
     /// </summary>
     const float IPHONEX_ASPECT_RATIO = 2.1f;
 
